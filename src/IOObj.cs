@@ -1,0 +1,66 @@
+using System;
+
+namespace CMLCOMLib
+{
+    public partial class IOObj : IDisposable
+    {
+        private canOpenObj cObj;
+        public unsafe CML.IOModule* cmlIO;
+
+        public unsafe void ShowErr(CML.Error* err)
+        {
+            throw new Exception(getString(err));
+        }
+
+        public void Dout8Write(int group, int value, bool viaSDO)
+        {
+            unsafe
+            {
+                CML.Error* err;
+
+                // group and value are narrowed to byte, so only their low 8 bits reach the module.
+                // viaSDO is passed through unchanged.
+                err = CML.CML.IO8Dout8Write(cmlIO, (byte)group, (byte)value, viaSDO);
+                if (err != null)
+                    throw new Exception(getString(err));
+            }
+        }
+
+        /// <summary>
+        /// Disposes this object, with the same effect as calling Dispose.
+        /// </summary>
+        public void ReleaseWaiter()
+        {
+            if (this != null)
+            {
+                this.Dispose();
+            }
+        }
+
+        protected virtual void Dispose(bool A_0)
+        {
+            if (A_0)
+            {
+                this.ind();
+                return;
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        public IOObj()
+        {
+            unsafe
+            {
+
+                this.cmlIO = CML.CML.IO();
+                return;
+            }
+        }
+
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+
+namespace CMLCOMLib
+{
+    public class LinkageSettingsObj : IDisposable
+    {
+        public unsafe CML.LinkSettings* cmlSettings;
+
+        private unsafe void ing()
+        {
+            CML.CML.delete(cmlSettings);
+        }
+
+        public int moveAckTimeout
+        {
+            set
+            {
+                unsafe
+                {
+
+                    // The timeout is held natively as float. Ints above 16777216 may round; for
+                    // example, 16777217 reads back as 16777216.
+                    cmlSettings->moveAckTimeout = (float)value;
+                }
+            }
+            get
+            {
+                unsafe
+                {
+
+                    // The cast truncates toward zero.
+                    return (int)cmlSettings->moveAckTimeout;
+                }
+            }
+        }
+
+        protected virtual void Dispose(bool A_0)
+        {
+            if (A_0)
+            {
+                this.ing();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        public LinkageSettingsObj()
+        {
+            unsafe
+            {
+                cmlSettings = CML.CML.LinkageSettings();
+
+            }
+        }
+
+       
+    }
+}

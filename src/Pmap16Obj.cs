@@ -1,0 +1,41 @@
+namespace CMLCOMLib
+{
+	public partial class Pmap16Obj : PmapObj
+	{
+		internal unsafe CML.Pmap16* cmlPmap16;
+
+		internal override unsafe CML.Pmap* getPointer()
+		{
+			return (CML.Pmap*)cmlPmap16;
+		}
+
+		//デストラクタの実体
+		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+		protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+		{
+			if (A_0)
+			{
+				try
+				{
+					#region メンバ変数の解放
+
+					imo();
+
+					#endregion
+				}
+				finally
+				{
+					// Runs in finally so the base class still disposes even if the release call
+					// above throws.
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				// The finalizer path skips the member release and only lets the base class clean
+				// up.
+				base.Dispose(false);
+			}
+		}
+	}
+}

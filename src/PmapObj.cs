@@ -1,0 +1,36 @@
+using System;
+using CML;
+
+namespace CMLCOMLib
+{
+	public abstract partial class PmapObj : IDisposable
+	{
+		internal unsafe PmapObjRedirect* PmapRedirect;
+
+		/// <summary>
+		/// Each subclass supplies its native mapping. TPDOObj and RPDOObj call Init with subindex 0
+		/// before adding it.
+		/// </summary>
+		internal abstract unsafe Pmap* getPointer();
+
+		internal abstract void Init(ushort objID, byte sub);
+
+		internal abstract void Write(int val);
+
+		internal abstract int Read();
+
+		protected virtual void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				iml();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

@@ -1,0 +1,97 @@
+using System;
+using CML;
+
+namespace CMLCOMLib
+{
+	public partial class TPDOObj : IDisposable
+	{
+		private PmapObj[] pmapping;
+
+		internal unsafe TPDOObjRedirect* tpdoRedirect;
+
+		public int[] data;
+
+		/// <summary>
+		/// objID[i] is paired with var[i] at subindex 0. Variables are added in array order, after
+		/// the CAN ID is set and before the type.
+		/// </summary>
+		public void Init(int canID, PmapObj[] var, int[] objID, int type)
+		{
+			if (var.Length != objID.Length)
+			{
+				throw new Exception("Error: Data array length does not match pmap array length");
+			}
+			Init((uint)canID);
+			pmapping = var;
+			for (int i = 0; i < pmapping.Length; i++)
+			{
+				pmapping[i].Init((ushort)objID[i], (byte)0);
+				AddVar(pmapping[i]);
+			}
+			SetType((byte)type);
+		}
+
+		private int[] Read()
+		{
+			// There are always four slots. Unmapped tail slots stay 0, and a fifth mapped variable
+			// would throw IndexOutOfRangeException.
+			int[] values = new int[4];
+			lock (values)
+			{
+				for (int i = 0; i < pmapping.Length; i++)
+				{
+					values[i] = pmapping[i].Read();
+				}
+			}
+			return values;
+		}
+
+		internal void Received()
+		{
+			// Replaces the array instead of filling it, so a caller holding the old reference
+			// keeps a whole snapshot.
+			data = Read();
+		}
+
+		public unsafe TPDOObj()
+		{
+			TPDOObjRedirect* ptr = (TPDOObjRedirect*)Module1.@new(336uL);
+			bool success = false;
+			try
+			{
+				if (ptr != null)
+				{
+					tpdoRedirect = Module1.hyx(ptr, this);
+					success = true;
+				}
+				else
+				{
+					tpdoRedirect = null;
+					success = true;
+				}
+			}
+			finally
+			{
+				if (!success)
+				{
+					// The cleanup passes the same 336-byte size that was allocated above.
+					Module1.delete(ptr, 336uL);
+				}
+			}
+		}
+
+		protected virtual void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				imq();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}
