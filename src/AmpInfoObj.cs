@@ -10,6 +10,11 @@ namespace CMLCOMLib
 	{
 		public unsafe AmpInfo* cmlAmpInfo;
 
+		public unsafe AmpInfoObj()
+		{
+			cmlAmpInfo = (AmpInfo*)Module1.@new((ulong)sizeof(AmpInfo));
+		}
+
 		private unsafe void DeleteInfo()
 		{
 			Module1.delete(cmlAmpInfo);

@@ -217,7 +217,7 @@ namespace CMLCOMLib
             {
                 CML.Error* err;
 
-                err = CML.CML.AmpWriteOutputConfig(cmlAmp, (sbyte)output, (CML.OUTPUT_PIN_CONFIG)config, (UInt32)mask, (UInt32)axis, 0);
+                err = CML.CML.AmpWriteOutputConfig(cmlAmp, (sbyte)output, (CML.OUTPUT_PIN_CONFIG)config, (UInt32)mask, 0, (UInt16)axis);
                 if (err != null)
                     throw new Exception(getString(err));
             }
@@ -959,6 +959,69 @@ namespace CMLCOMLib
         {
             this.Dispose(true);
             GC.SuppressFinalize(this);
+        }
+
+        private unsafe string getString(CML.Error* err)
+        {
+            return new string(err->text);
+        }
+
+        private void ims()
+        {
+            unsafe
+            {
+                CML.CML.delete(cmlAmp);
+                CML.CML.delete(cmlAmpConfig);
+                cmlAmp = null;
+                cmlAmpConfig = null;
+            }
+        }
+
+        /// <summary>
+        /// Makes an event that waits on this amplifier's event word for the condition over the given
+        /// bits. The event frees its waiter when it is disposed.
+        /// </summary>
+        public eventObj CreateEvent(CML_EVENT_CONDITION condition, CML_AMP_EVENT ampEvent)
+        {
+            unsafe
+            {
+                eventObj evt = new eventObj();
+                evt.Init(condition, (UInt32)ampEvent, (EventWaiter*)AmpEventWaiter.Create(cmlAmp));
+                return evt;
+            }
+        }
+
+        /// <summary>
+        /// Sets the amplifier's receive PDO pdoNum to the mapping of rpdo and joins rpdo to the
+        /// amplifier's network, so that rpdo.SendData reaches it.
+        /// </summary>
+        public void PDOSet(short pdoNum, RPDOObj rpdo)
+        {
+            unsafe
+            {
+                CML.Error* err;
+
+                err = CML.CML.AmpPdoSet(cmlAmp, (UInt16)pdoNum, rpdo.cmlRPDO);
+                if (err != null)
+                    throw new Exception(getString(err));
+                rpdo.SetNetRef(CML.CML.AmpNetRef(cmlAmp));
+            }
+        }
+
+        /// <summary>
+        /// Sets the amplifier's transmit PDO pdoNum to the mapping of tpdo and joins tpdo to the
+        /// amplifier's network, so that tpdo.data follows what the amplifier sends.
+        /// </summary>
+        public void PDOSet(short pdoNum, TPDOObj tpdo)
+        {
+            unsafe
+            {
+                CML.Error* err;
+
+                err = CML.CML.AmpPdoSet(cmlAmp, (UInt16)pdoNum, &tpdo.tpdoRedirect->tpdo);
+                if (err != null)
+                    throw new Exception(getString(err));
+            }
         }
 
         /// <summary>

@@ -12,6 +12,36 @@ namespace CMLCOMLib
             throw new Exception(getString(err));
         }
 
+        private unsafe string getString(CML.Error* err)
+        {
+            return new string(err->text);
+        }
+
+        /// <summary>
+        /// Attaches this module to the I/O module at nodeID on the network of canObj.
+        /// </summary>
+        public void Init(canOpenObj canObj, short nodeID)
+        {
+            unsafe
+            {
+                CML.Error* err;
+
+                this.cObj = canObj;
+                err = Module1.IoModuleInit((CML.ElrivoIO*)cmlIO, (CML.Network*)canObj.cmlCanOpen, nodeID, null);
+                if (err != null)
+                    throw new Exception(getString(err));
+            }
+        }
+
+        private void ind()
+        {
+            unsafe
+            {
+                CML.CML.delete(cmlIO);
+                cmlIO = null;
+            }
+        }
+
         public void Dout8Write(int group, int value, bool viaSDO)
         {
             unsafe

@@ -13,6 +13,43 @@ namespace CMLCOMLib
             throw new Exception(getString(err));
         }
 
+        private unsafe string getString(CML.Error* err)
+        {
+            return new string(err->text);
+        }
+
+        /// <summary>
+        /// Searches the network for up to max amplifiers, copies as many of their serial numbers as
+        /// serial holds, and returns how many were found.
+        /// </summary>
+        public int FindAmps(int max, UInt32[] serial)
+        {
+            unsafe
+            {
+                CML.Error* err;
+                int count;
+                UInt32[] found = new UInt32[max];
+
+                fixed (UInt32* p = found)
+                {
+                    err = CML.CML.LSSFindAmps(cmlLSS, max, p, &count);
+                }
+                if (err != null)
+                    throw new Exception(getString(err));
+                Array.Copy(found, serial, Math.Min(count, serial.Length));
+                return count;
+            }
+        }
+
+        private void ipk()
+        {
+            unsafe
+            {
+                CML.CML.delete(cmlLSS);
+                cmlLSS = null;
+            }
+        }
+
         public void SwitchModeGlobal(bool config)
         {
             unsafe

@@ -31,6 +31,44 @@ namespace CMLCOMLib
             }
         }
 
+        private unsafe string getString(CML.Error* err)
+        {
+            return new string(err->text);
+        }
+
+        /// <summary>
+        /// Puts the amplifiers into the native linkage and into ampObj. From 1 to 32 amplifiers, each
+        /// initialized on a network, are accepted.
+        /// </summary>
+        public void Initialize(AmpObj[] ampAray)
+        {
+            unsafe
+            {
+                CML.Error* err;
+                int i;
+                CML.Amp** amps = stackalloc CML.Amp*[ampAray.Length];
+
+                for (i = 0; i < ampAray.Length; i++)
+                    amps[i] = ampAray[i].cmlAmp;
+                err = CML.CML.LinkageInit(cmlLinkage, ampAray.Length, amps);
+                if (err != null)
+                    throw new Exception(getString(err));
+                for (i = 0; i < ampAray.Length; i++)
+                    this.ampObj[i] = ampAray[i];
+            }
+        }
+
+        private void inj()
+        {
+            unsafe
+            {
+                CML.CML.delete(cmlLinkage);
+                CML.CML.delete(aLink);
+                cmlLinkage = null;
+                aLink = null;
+            }
+        }
+
         public void SetMoveLimits(double vel, double acc, double dec, double jrk)
         {
             unsafe

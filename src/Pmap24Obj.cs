@@ -9,6 +9,26 @@ namespace CMLCOMLib
 			return (CML.Pmap*)cmlPmap24;
 		}
 
+		internal override unsafe void Init(ushort objID, byte sub)
+		{
+			cmlPmap24 = CML.CML.Pmap24(objID, sub);
+		}
+
+		internal override unsafe void Write(int val)
+		{
+			CML.CML.PmapSet(getPointer(), val);
+		}
+
+		internal override unsafe int Read()
+		{
+			return CML.CML.PmapGet(getPointer());
+		}
+
+		private unsafe void imn()
+		{
+			CML.CML.delete(cmlPmap24);
+		}
+
 		//デストラクタの実体
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 		protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)

@@ -13,6 +13,26 @@ namespace CMLCOMLib
 			return (CML.Pmap*)cmlPmap32;
 		}
 
+		internal override unsafe void Init(ushort objID, byte sub)
+		{
+			cmlPmap32 = CML.CML.Pmap32(objID, sub);
+		}
+
+		internal override unsafe void Write(int val)
+		{
+			CML.CML.PmapSet(getPointer(), val);
+		}
+
+		internal override unsafe int Read()
+		{
+			return CML.CML.PmapGet(getPointer());
+		}
+
+		private unsafe void imm()
+		{
+			CML.CML.delete(cmlPmap32);
+		}
+
 		//デストラクタの実体
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 		protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)

@@ -9,6 +9,26 @@ namespace CMLCOMLib
 			return (CML.Pmap*)cmlPmap8;
 		}
 
+		internal override unsafe void Init(ushort objID, byte sub)
+		{
+			cmlPmap8 = CML.CML.Pmap8(objID, sub);
+		}
+
+		internal override unsafe void Write(int val)
+		{
+			CML.CML.PmapSet(getPointer(), val);
+		}
+
+		internal override unsafe int Read()
+		{
+			return CML.CML.PmapGet(getPointer());
+		}
+
+		private unsafe void imp()
+		{
+			CML.CML.delete(cmlPmap8);
+		}
+
 		//デストラクタの実体
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 		protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)

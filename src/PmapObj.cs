@@ -19,6 +19,12 @@ namespace CMLCOMLib
 
 		internal abstract int Read();
 
+		private unsafe void iml()
+		{
+			Module1.delete(PmapRedirect);
+			PmapRedirect = null;
+		}
+
 		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)

@@ -78,6 +78,54 @@ namespace CMLCOMLib
 			}
 		}
 
+		public unsafe RPDOObj()
+		{
+			cmlRPDO = CML.CML.RPDO();
+		}
+
+		private unsafe string getString(Error* err)
+		{
+			return new string(err->text);
+		}
+
+		internal unsafe void Init(uint canID)
+		{
+			CML.CML.PdoSetId(&cmlRPDO->pdo, canID);
+		}
+
+		internal unsafe void AddVar(PmapObj var)
+		{
+			Error* err = CML.CML.PdoAddVar(&cmlRPDO->pdo, var.getPointer());
+			if (err != null)
+			{
+				throw new Exception(getString(err));
+			}
+		}
+
+		internal unsafe void SetType(byte type)
+		{
+			CML.CML.PdoSetType(&cmlRPDO->pdo, type);
+		}
+
+		/// <summary>
+		/// Finds the network by its reference and sends the PDO on it; a reference to no open network
+		/// is an error.
+		/// </summary>
+		internal unsafe void LockRefAndTransmit(uint networkRef)
+		{
+			Error* err = CML.CML.RpdoTransmit(cmlRPDO, CML.CML.NetworkFromRef(networkRef));
+			if (err != null)
+			{
+				throw new Exception(getString(err));
+			}
+		}
+
+		private unsafe void imr()
+		{
+			CML.CML.delete(cmlRPDO);
+			cmlRPDO = null;
+		}
+
 		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)

@@ -80,6 +80,44 @@ namespace CMLCOMLib
 			}
 		}
 
+		private unsafe string getString(Error* err)
+		{
+			return new string(err->text);
+		}
+
+		internal unsafe void Init(uint canID)
+		{
+			CML.CML.PdoSetId(&tpdoRedirect->tpdo.pdo, canID);
+		}
+
+		internal unsafe void AddVar(PmapObj var)
+		{
+			Error* err = CML.CML.PdoAddVar(&tpdoRedirect->tpdo.pdo, var.getPointer());
+			if (err != null)
+			{
+				throw new Exception(getString(err));
+			}
+		}
+
+		internal unsafe void SetType(byte type)
+		{
+			CML.CML.PdoSetType(&tpdoRedirect->tpdo.pdo, type);
+		}
+
+		/// <summary>
+		/// Leaves the network the PDO was joined to, then frees the handle slot and the redirect.
+		/// </summary>
+		private unsafe void imq()
+		{
+			if (tpdoRedirect != null)
+			{
+				CML.CML.TpdoRelease(&tpdoRedirect->tpdo);
+				Module1.FreeTpdoHandle(&tpdoRedirect->obj);
+				Module1.delete(tpdoRedirect);
+				tpdoRedirect = null;
+			}
+		}
+
 		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)

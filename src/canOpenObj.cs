@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using CML;
 
 namespace CMLCOMLib
@@ -39,6 +40,58 @@ namespace CMLCOMLib
 				result = ptr;
 			}
 			return result;
+		}
+
+		private unsafe CanInterface* OpenElrivo(int bitRate)
+		{
+			return OpenCard(CAN_CARD.ELRIVO, bitRate);
+		}
+
+		private unsafe CanInterface* OpenKvaser(int bitRate)
+		{
+			return OpenCard(CAN_CARD.KVASER, bitRate);
+		}
+
+		private unsafe CanInterface* OpenIxxatV3(int bitRate)
+		{
+			return OpenCard(CAN_CARD.IXXAT_V3, bitRate);
+		}
+
+		private unsafe CanInterface* OpenIxxat(int bitRate)
+		{
+			return OpenCard(CAN_CARD.IXXAT, bitRate);
+		}
+
+		/// <summary>
+		/// Opens a card of this kind at portName and the bit rate, or returns null when there is none.
+		/// </summary>
+		private unsafe CanInterface* OpenCard(CAN_CARD kind, int bitRate)
+		{
+			IntPtr port = Marshal.StringToHGlobalAnsi(portName);
+			CanInterface* card = CML.CML.CanCardOpen(kind, (sbyte*)port.ToPointer(), bitRate);
+			Marshal.FreeHGlobal(port);
+			return card;
+		}
+
+		/// <summary>
+		/// Opens the CAN card at PortName and BitRate and the CANopen network on it.
+		/// </summary>
+		public unsafe void Initialize()
+		{
+			cmlCan = OpenCanCard(bitRate);
+			if (cmlCan == null)
+			{
+				throw new Exception("Error: No CAN card opens on port " + portName + " at " + bitRate + " bit/s");
+			}
+			cmlCanOpen = CML.CML.CanOpen(cmlCan);
+		}
+
+		private unsafe void ima()
+		{
+			CML.CML.delete(cmlCanOpen);
+			CML.CML.delete(cmlCan);
+			cmlCanOpen = null;
+			cmlCan = null;
 		}
 
 		public unsafe canOpenObj()

@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Threading;
 using CML;
+using Thread = System.Threading.Thread;
 
 namespace CMLCOMLib
 {
@@ -104,6 +105,27 @@ namespace CMLCOMLib
 			{
 				eventHandler(match, timeout);
 			}
+		}
+
+		/// <summary>
+		/// The thread body: waits for the condition, raises EventNotify with the bits that matched and
+		/// whether the wait timed out, and goes round again while repeat is set.
+		/// </summary>
+		private unsafe void run()
+		{
+			do
+			{
+				uint match = 0;
+				lastErr = ((delegate*<EventWaiter*, CML_EVENT_CONDITION, uint, int, uint*, Error*>)waiter->Wait)(waiter, cond, mask, to, &match);
+				raise_EventNotify((CML_AMP_EVENT)match, lastErr != null);
+			}
+			while (repeat);
+		}
+
+		private unsafe void imh()
+		{
+			Module1.DeleteAmpEventWaiter((AmpEventWaiter*)waiter);
+			waiter = null;
 		}
 
 		protected virtual void Dispose(bool disposing)

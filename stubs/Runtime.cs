@@ -1,0 +1,127 @@
+// Stand-in for the C/C++ runtime and the Win32 types that Module1 names. The mixed-mode assembly
+// this code came from linked them from the Visual C++ runtime and the Windows headers; here they are
+// declarations only (no job reads their contents), so that Module1 compiles and loads on Mono.
+using System;
+using System.Runtime.InteropServices;
+
+namespace std
+{
+	public struct kf { } public struct kg { } public struct kh { } public struct ki { } public struct kj { }
+	public struct kl { } public struct km { } public struct kn { } public struct ko { } public struct kp { }
+	public struct kq { } public struct kt { } public struct ku { } public struct kv { } public struct kw { }
+	public struct kx { } public struct ky { } public struct kz { } public struct la { } public struct lb { }
+	public struct lc { } public struct le { } public struct lf { } public struct lg { } public struct jk { }
+	public struct jl { }
+	public struct exception_ptr { }
+	public struct _Container_base0 { }
+	public struct _Container_base12 { }
+	public struct _Container_proxy { }
+	public struct _Iterator_base12 { }
+	public struct _Really_trivial_ptr_iterator_tag { }
+	public struct random_access_iterator_tag { }
+	public struct _Unused_parameter { }
+}
+
+namespace h
+{
+	internal enum Progress { NotStarted, Started, Finished }
+
+	internal struct LanguageSupport { }
+
+	internal class ThisModule { }
+
+	internal class ModuleLoadException : Exception
+	{
+		public ModuleLoadException(string message) : base(message) { }
+
+		public ModuleLoadException(string message, Exception innerException) : base(message, innerException) { }
+	}
+
+	internal class ModuleLoadExceptionHandlerException : ModuleLoadException
+	{
+		public Exception NestedException { get; }
+
+		public ModuleLoadExceptionHandlerException(string message, Exception innerException, Exception nestedException)
+			: base(message, innerException)
+		{
+			NestedException = nestedException;
+		}
+	}
+
+	internal static class ModuleUninitializer
+	{
+		internal static class _ModuleUninitializer
+		{
+			internal static void AddHandler(EventHandler handler)
+			{
+				AppDomain.CurrentDomain.DomainUnload += handler;
+			}
+		}
+	}
+}
+
+namespace g
+{
+	public struct jf { }
+}
+
+/// <summary>An 8-byte slot holding a GCHandle value, as Module1's Alloc/Set/Get/Free helpers use it.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+public struct jd { }
+
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+public struct je { }
+
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+public struct lx { }
+
+public struct _iobuf { }
+public struct tm { }
+public struct _SECURITY_ATTRIBUTES { }
+public struct _OVERLAPPED { }
+public struct HINSTANCE__ { }
+public struct _s__ThrowInfo { }
+public struct __std_exception_data { }
+public struct _EXCEPTION_POINTERS { }
+public struct _LARGE_INTEGER { }
+public struct WinThreadData { }
+public struct File { }
+public struct FirmwareUpdater { }
+public struct TPDO_HighResTime { }
+
+internal enum __scrt_native_startup_state { uninitialized, initializing, initialized }
+
+internal unsafe partial class Module1
+{
+	internal static bool eur;
+	internal static bool eut;
+	internal static int euu;
+	internal static bool euw;
+	internal static bool euz;
+	internal static delegate*<void>* ewv;
+	internal static ulong eww;
+	internal static delegate*<void>* ewz;
+	internal static uint tlsIndex = uint.MaxValue;
+	internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
+	internal static __scrt_native_startup_state __scrt_current_native_startup_state;
+
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	internal static extern void _app_exit_callback();
+
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	internal static extern void _exit_callback();
+
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	internal static extern void CheckWindowsThreadStop();
+
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	internal static extern void __ehvec_dtor(void* ptr, ulong size, ulong count, delegate*<void*, void> destructor);
+
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	internal static extern void __ehvec_ctor(void* ptr, ulong size, ulong count, delegate*<void*, void> constructor, delegate*<void*, void> destructor);
+}
