@@ -433,47 +433,47 @@ namespace CML
 
 		public static Error* AmpInfo(Amp* a, MtrInfo* info)
 		{
-			return GetBlock(a, info);
+			return Block(a, info, false);
 		}
 
 		public static Error* AmpSetMotorInfo(Amp* a, MtrInfo* info)
 		{
-			return SetBlock(a, info);
+			return Block(a, info, true);
 		}
 
 		public static Error* AmpPosSettings(Amp* a, PosLoopConfig* cfg)
 		{
-			return GetBlock(a, cfg);
+			return Block(a, cfg, false);
 		}
 
 		public static Error* AmpSetPosSettings(Amp* a, PosLoopConfig* cfg)
 		{
-			return SetBlock(a, cfg);
+			return Block(a, cfg, true);
 		}
 
 		public static Error* AmpCrntSettings(Amp* a, CrntLoopConfig* cfg)
 		{
-			return GetBlock(a, cfg);
+			return Block(a, cfg, false);
 		}
 
 		public static Error* AmpSetCrntSettings(Amp* a, CrntLoopConfig* cfg)
 		{
-			return SetBlock(a, cfg);
+			return Block(a, cfg, true);
 		}
 
 		public static Error* AmpVelSettings(Amp* a, VelLoopConfig* cfg)
 		{
-			return GetBlock(a, cfg);
+			return Block(a, cfg, false);
 		}
 
 		public static Error* AmpSetVelSettings(Amp* a, VelLoopConfig* cfg)
 		{
-			return SetBlock(a, cfg);
+			return Block(a, cfg, true);
 		}
 
 		public static Error* AmpHomeSettings(Amp* a, HomeConfig* cfg)
 		{
-			return GetBlock(a, cfg);
+			return Block(a, cfg, false);
 		}
 
 		public static Error* AmpSetHomeSettings(Amp* a, HomeConfig* cfg)
@@ -482,54 +482,44 @@ namespace CML
 			{
 				return Errors.BadHomeMethod;
 			}
-			return SetBlock(a, cfg);
+			return Block(a, cfg, true);
 		}
 
 		public static Error* AmpProfileSettings(Amp* a, ProfileConfig* cfg)
 		{
-			return GetBlock(a, cfg);
+			return Block(a, cfg, false);
 		}
 
 		public static Error* AmpSetProfileSettings(Amp* a, ProfileConfig* cfg)
 		{
-			return SetBlock(a, cfg);
+			return Block(a, cfg, true);
 		}
 
 		public static Error* AmpTrackingWindow(Amp* a, TrackingWindows* cfg)
 		{
-			return GetBlock(a, cfg);
+			return Block(a, cfg, false);
 		}
 
 		public static Error* AmpSetTrackingWindow(Amp* a, TrackingWindows* cfg)
 		{
-			return SetBlock(a, cfg);
+			return Block(a, cfg, true);
 		}
 
-		private static Error* GetBlock<T>(Amp* a, T* cfg) where T : unmanaged
+		/// <summary>Copies a settings block from the drive, or with write to it.</summary>
+		private static Error* Block<T>(Amp* a, T* cfg, bool write) where T : unmanaged
 		{
 			SimAmp amp = Sim.Get<SimAmp>(a);
 			lock (amp.Sync)
 			{
 				SimDevice d;
 				Error* err = Sim.Reach(amp, out d);
-				if (err == null)
-				{
-					Marshal.Copy(((SimAmpDevice)d).blocks[typeof(T)], 0, (IntPtr)cfg, sizeof(T));
-				}
-				return err;
-			}
-		}
-
-		private static Error* SetBlock<T>(Amp* a, T* cfg) where T : unmanaged
-		{
-			SimAmp amp = Sim.Get<SimAmp>(a);
-			lock (amp.Sync)
-			{
-				SimDevice d;
-				Error* err = Sim.Reach(amp, out d);
-				if (err == null)
+				if (err == null && write)
 				{
 					Marshal.Copy((IntPtr)cfg, ((SimAmpDevice)d).blocks[typeof(T)], 0, sizeof(T));
+				}
+				else if (err == null)
+				{
+					Marshal.Copy(((SimAmpDevice)d).blocks[typeof(T)], 0, (IntPtr)cfg, sizeof(T));
 				}
 				return err;
 			}
