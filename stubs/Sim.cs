@@ -127,12 +127,6 @@ namespace CML
 			Marshal.FreeHGlobal((IntPtr)p);
 		}
 
-		/// <summary>The device at a node of an opened network, as a test reads it.</summary>
-		internal static SimDevice Device(CanOpen* net, int node)
-		{
-			return Get<SimNetwork>(net).Find(node);
-		}
-
 		/// <summary>The device reached from a host object, or the error a real bus would give.</summary>
 		internal static Error* Reach(SimNode n, out SimDevice d)
 		{

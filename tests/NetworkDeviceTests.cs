@@ -66,10 +66,12 @@ namespace CMLCOMLib.Tests
 			var can = Open();
 			var io = new IOObj();
 			io.Init(can, 16);
+			// The module's output group, read on the simulated device itself.
+			var module = CML.Sim.Get<CML.SimNetwork>(can.cmlCanOpen).Find(16);
 			io.Dout8Write(0, 0xA5, false);
-			Assert.Equal(0xA5L, CML.Sim.Device(can.cmlCanOpen, 16).Read(0x6200, 1));
+			Assert.Equal(0xA5L, module.Read(0x6200, 1));
 			io.Dout8Write(0, 0x3C, true);
-			Assert.Equal(0x3CL, CML.Sim.Device(can.cmlCanOpen, 16).Read(0x6200, 1));
+			Assert.Equal(0x3CL, module.Read(0x6200, 1));
 			io.ReleaseWaiter();
 			can.Close();
 		}
