@@ -197,16 +197,6 @@ internal unsafe partial class Module1
 		}
 	}
 
-	private static long Number(byte[] data)
-	{
-		long value = 0;
-		for (int i = 0; i < data.Length && i < 8; i++)
-		{
-			value |= (long)data[i] << (8 * i);
-		}
-		return value;
-	}
-
 	internal static Error* fgd(SDO* a, short index, short sub, uint data)
 	{
 		return SdoWrite(a, index, sub, BitConverter.GetBytes(data));
@@ -218,7 +208,7 @@ internal unsafe partial class Module1
 		Error* err = SdoRead(a, index, sub, out b);
 		if (err == null)
 		{
-			*data = (uint)Number(b);
+			*data = (uint)Sim.Number(b);
 		}
 		return err;
 	}
@@ -234,7 +224,7 @@ internal unsafe partial class Module1
 		Error* err = SdoRead(a, index, sub, out b);
 		if (err == null)
 		{
-			*data = (ushort)Number(b);
+			*data = (ushort)Sim.Number(b);
 		}
 		return err;
 	}
@@ -250,7 +240,7 @@ internal unsafe partial class Module1
 		Error* err = SdoRead(a, index, sub, out b);
 		if (err == null)
 		{
-			*data = (byte)Number(b);
+			*data = (byte)Sim.Number(b);
 		}
 		return err;
 	}

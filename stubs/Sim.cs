@@ -180,6 +180,17 @@ namespace CML
 			return values;
 		}
 
+		/// <summary>A number from its bytes, least significant first.</summary>
+		internal static long Number(byte[] data)
+		{
+			long value = 0;
+			for (int i = 0; i < data.Length && i < 8; i++)
+			{
+				value |= (long)data[i] << (8 * i);
+			}
+			return value;
+		}
+
 		internal static ulong Mask(int bits)
 		{
 			return bits >= 64 ? ulong.MaxValue : (1UL << bits) - 1;
@@ -419,12 +430,7 @@ namespace CML
 				Changed(Key(index, sub));
 				return null;
 			}
-			long value = 0;
-			for (int i = 0; i < data.Length && i < 8; i++)
-			{
-				value |= (long)data[i] << (8 * i);
-			}
-			return Store(index, sub, value);
+			return Store(index, sub, Sim.Number(data));
 		}
 
 		/// <summary>How the device takes a written number; the amplifier reacts to some objects.</summary>
