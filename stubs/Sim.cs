@@ -165,11 +165,7 @@ namespace CML
 
 		internal static long[] Unpack(byte[] frame, int[] bits)
 		{
-			ulong acc = 0;
-			for (int i = 0; i < frame.Length && i < 8; i++)
-			{
-				acc |= (ulong)frame[i] << (8 * i);
-			}
+			ulong acc = (ulong)Number(frame);
 			long[] values = new long[bits.Length];
 			int pos = 0;
 			for (int i = 0; i < bits.Length; i++)
