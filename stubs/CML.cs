@@ -785,18 +785,15 @@ namespace CML
 		/// </summary>
 		public static Error* LSSFindAmps(LSS* lss, int max, uint* serial, int* count)
 		{
-			SimNetwork net = Sim.Get<SimLss>(lss).net;
+			SimNetwork net;
+			Error* err = Module1.OnLss(lss, out net);
 			*count = 0;
-			if (net == null)
+			if (err != null)
 			{
-				return Errors.NotInitialized;
+				return err;
 			}
 			lock (net.sync)
 			{
-				if (!net.open)
-				{
-					return Errors.NetworkClosed;
-				}
 				System.Collections.Generic.Stack<ulong[]> ranges = new System.Collections.Generic.Stack<ulong[]>();
 				ranges.Push(new ulong[] { 0, uint.MaxValue });
 				while (ranges.Count > 0 && *count < max)

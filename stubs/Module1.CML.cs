@@ -267,7 +267,7 @@ internal unsafe partial class Module1
 
 	// ---- LSS service (CiA 305). Amplifiers take part at the network's bit rate, whatever their node ID.
 
-	private static Error* OnLss(LSS* a, out SimNetwork net)
+	internal static Error* OnLss(LSS* a, out SimNetwork net)
 	{
 		net = Sim.Get<SimLss>(a).net;
 		return net == null ? Errors.NotInitialized : !net.open ? Errors.NetworkClosed : null;
