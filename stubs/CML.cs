@@ -73,12 +73,7 @@ namespace CML
 		private static Error* Init(Amp* a)
 		{
 			SimAmp amp = Sim.Get<SimAmp>(a);
-			uint type;
-			Error* err = Module1.fge((SDO*)a, 0x1000, 0, &type);
-			if (err == null && (type & 0xFFFF) != 402)
-			{
-				err = Errors.WrongDevice;
-			}
+			Error* err = Module1.CheckProfile((SDO*)a, 402);
 			if (err == null)
 			{
 				err = Module1.fgd((SDO*)a, 0x1006, 0, (uint)amp.synchPeriod);
@@ -799,7 +794,7 @@ namespace CML
 				while (ranges.Count > 0 && *count < max)
 				{
 					ulong[] r = ranges.Pop();
-					if (!net.devices.Exists(d => d.lss && d.Answers && d.serial >= r[0] && d.serial <= r[1]))
+					if (!net.LssSlaves().Exists(d => d.serial >= r[0] && d.serial <= r[1]))
 					{
 						continue;
 					}

@@ -265,6 +265,14 @@ internal unsafe partial class Module1
 		return err;
 	}
 
+	/// <summary>The device at the node answers, with the CiA profile given in its device type (0x1000).</summary>
+	internal static Error* CheckProfile(SDO* a, uint profile)
+	{
+		uint type;
+		Error* err = fge(a, 0x1000, 0, &type);
+		return err == null && (type & 0xFFFF) != profile ? Errors.WrongDevice : err;
+	}
+
 	// ---- LSS service (CiA 305). Amplifiers take part at the network's bit rate, whatever their node ID.
 
 	internal static Error* OnLss(LSS* a, out SimNetwork net)
@@ -275,7 +283,7 @@ internal unsafe partial class Module1
 
 	private static List<SimDevice> Configuring(SimNetwork net)
 	{
-		return net.devices.FindAll(d => d.lss && d.Answers && d.lssConfig);
+		return net.LssSlaves().FindAll(d => d.lssConfig);
 	}
 
 	/// <summary>A command with no data: 23 stores the configuration of the slave in configuration.</summary>
@@ -318,7 +326,7 @@ internal unsafe partial class Module1
 			switch (cs)
 			{
 			case 4:
-				foreach (SimDevice d in net.devices.FindAll(d => d.lss && d.Answers))
+				foreach (SimDevice d in net.LssSlaves())
 				{
 					d.lssConfig = value == 1;
 					if (value == 0)
@@ -390,7 +398,7 @@ internal unsafe partial class Module1
 		uint serial = Sim.Get<SimLss>(a).filter;
 		lock (net.sync)
 		{
-			SimDevice d = net.devices.Find(x => x.lss && x.Answers && x.serial == serial);
+			SimDevice d = net.LssSlaves().Find(x => x.serial == serial);
 			if (d == null || vendor != 0 || product != 0 || revisionLow > 0 || revisionHigh < 0)
 			{
 				return Errors.LssNoResponse;
@@ -408,13 +416,8 @@ internal unsafe partial class Module1
 		SimIo io = Sim.Get<SimIo>(a);
 		io.net = Sim.Get<SimNetwork>(net);
 		io.node = nodeID;
-		uint type;
 		byte groups = 0;
-		Error* err = fge((SDO*)a, 0x1000, 0, &type);
-		if (err == null && (type & 0xFFFF) != 401)
-		{
-			err = Errors.WrongDevice;
-		}
+		Error* err = CheckProfile((SDO*)a, 401);
 		if (err == null)
 		{
 			err = fgr((SDO*)a, 0x6200, 0, &groups);

@@ -93,13 +93,9 @@ namespace CML
 		/// <summary>A zeroed block of a plain struct.</summary>
 		internal static T* Alloc<T>() where T : unmanaged
 		{
-			int size = Math.Max(sizeof(T), IntPtr.Size);
-			byte* p = (byte*)Marshal.AllocHGlobal(size);
-			for (int i = 0; i < size; i++)
-			{
-				p[i] = 0;
-			}
-			return (T*)p;
+			T* p = (T*)Marshal.AllocHGlobal(sizeof(T));
+			*p = default(T);
+			return p;
 		}
 
 		internal static T Get<T>(void* p) where T : class
@@ -266,6 +262,12 @@ namespace CML
 		internal SimDevice Find(int node)
 		{
 			return devices.Find(d => d.node == node && d.Answers);
+		}
+
+		/// <summary>The LSS slaves that answer: amplifiers running at this bit rate, whatever their node ID.</summary>
+		internal List<SimDevice> LssSlaves()
+		{
+			return devices.FindAll(d => d.lss && d.Answers);
 		}
 
 		/// <summary>Sends a frame to every other device and to the host's TPDOs of that COB-ID.</summary>
