@@ -34,6 +34,7 @@ namespace CMLCOMLib
 			if (disposing)
 			{
 				Module1.delete(cmlAmpInfo);
+				cmlAmpInfo = null;
 			}
 		}
 

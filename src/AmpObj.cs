@@ -669,14 +669,16 @@ namespace CMLCOMLib
             {
                 unsafe
                 {
+                    if (value == null)
+                        throw new ArgumentNullException(nameof(value));
+
                     // The name is marshalled to an ANSI copy that is freed right after the native
                     // call.
                     IntPtr name = Marshal.StringToHGlobalAnsi(value);
-                    CML.CML.AmpSetName(cmlAmp, (sbyte*)name.ToPointer());
+                    CML.Error* err = CML.CML.AmpSetName(cmlAmp, (sbyte*)name.ToPointer());
                     Marshal.FreeHGlobal(name);
-
-                    if (value == null)
-                        throw new Exception("Out of Memory");
+                    if (err != null)
+                        throw new Exception(getString(err));
                 }
             }
         }

@@ -39,6 +39,7 @@ namespace CMLCOMLib
 		private unsafe void DeleteConfig()
 		{
 			Module1.delete(cmlCrnt);
+			cmlCrnt = null;
 		}
 
 		public unsafe short CrntLoopKp

@@ -40,6 +40,7 @@ namespace CMLCOMLib
 		private unsafe void DeleteConfig()
 		{
 			Module1.delete(cmlHome);
+			cmlHome = null;
 		}
 
 		public unsafe CML_HOME_METHOD HomeMethod

@@ -9,6 +9,7 @@ namespace CMLCOMLib
         private unsafe void ing()
         {
             CML.CML.delete(cmlSettings);
+            cmlSettings = null;
         }
 
         public int moveAckTimeout

@@ -39,6 +39,7 @@ namespace CMLCOMLib
 		private unsafe void DeleteInfo()
 		{
 			Module1.delete(cmlInfo);
+			cmlInfo = null;
 		}
 
 		public unsafe short type

@@ -39,6 +39,7 @@ namespace CMLCOMLib
 		private unsafe void DeleteConfig()
 		{
 			Module1.delete(cmlPos);
+			cmlPos = null;
 		}
 
 		public unsafe short PosLoopKp

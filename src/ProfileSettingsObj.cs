@@ -39,6 +39,7 @@ namespace CMLCOMLib
 		private unsafe void DeleteConfig()
 		{
 			Module1.delete(cmlProfile);
+			cmlProfile = null;
 		}
 
 		public unsafe CML_PROFILE_TYPE ProfileType

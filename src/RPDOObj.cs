@@ -38,12 +38,12 @@ namespace CMLCOMLib
 
 		/// <summary>
 		/// index is a bit mask selecting which mapped values to write, from bit 0 for data[0] to
-		/// bit 3 for data[3]. For example, 5 writes data[2] and data[0].
+		/// bit 3 for data[3]; higher bits are out of range. For example, 5 writes data[2] and data[0].
 		/// </summary>
 		public void SendData(int[] data, int index)
 		{
 			PmapObj[] array = pmapping;
-			int count = array.Length;
+			int count = Math.Min(array.Length, 4);
 			// With three mappings, the highest accepted index is 2^3 - 1 = 7.
 			int maxIndex = (int)(Math.Pow(2.0, (double)count) - 1.0);
 			if (index <= maxIndex && index >= 0)

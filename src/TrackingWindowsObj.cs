@@ -38,6 +38,7 @@ namespace CMLCOMLib
 		private unsafe void DeleteWindows()
 		{
 			Module1.delete(cmlTrackingWindows);
+			cmlTrackingWindows = null;
 		}
 
 		public unsafe double PositionErrorWindow

@@ -39,6 +39,7 @@ namespace CMLCOMLib
 		private unsafe void DeleteConfig()
 		{
 			Module1.delete(cmlVel);
+			cmlVel = null;
 		}
 
 		public unsafe short VelLoopKp

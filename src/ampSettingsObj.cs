@@ -40,6 +40,7 @@ namespace CMLCOMLib
 		private unsafe void DeleteSettings()
 		{
 			Module1.delete(cmlSettings);
+			cmlSettings = null;
 		}
 
 		public unsafe int synchPeriod

@@ -182,6 +182,13 @@ namespace CMLCOMLib.Tests
 			Assert.Equal(987, amp.CurrentLoopSettings.CrntLoopKp);
 			Assert.Equal(2500, amp.TrackingWindows.PositionErrorWindow);
 			Assert.Equal(CML_PROFILE_TYPE.PROFILE_SCURVE, amp.ProfileSettings.ProfileType);
+			// Disposing twice frees each native block once.
+			foreach (IDisposable settings in new IDisposable[] { motor, pos, vel, crnt, win, prof, amp.AmpInfo,
+				new HomeSettingsObj(), new LinkageSettingsObj(), new ampSettingsObj() })
+			{
+				settings.Dispose();
+				settings.Dispose();
+			}
 			can.Close();
 		}
 
@@ -304,6 +311,10 @@ namespace CMLCOMLib.Tests
 			var can = Open();
 			var amp = Amp(can);
 			amp.AmplifierName = "Left axis";
+			Assert.Equal("Left axis", Name(amp));
+			Assert.Throws<ArgumentNullException>(() => amp.AmplifierName = null);
+			// The drive holds at most 40 characters: a longer name is refused, not dropped.
+			Assert.Throws<Exception>(() => amp.AmplifierName = new string('x', 41));
 			Assert.Equal("Left axis", Name(amp));
 			can.Close();
 		}
