@@ -14,16 +14,6 @@ namespace CMLCOMLib
 			cmlPmap16 = CML.CML.Pmap16(objID, sub);
 		}
 
-		internal override unsafe void Write(int val)
-		{
-			CML.CML.PmapSet(getPointer(), val);
-		}
-
-		internal override unsafe int Read()
-		{
-			return CML.CML.PmapGet(getPointer());
-		}
-
 		private unsafe void imo()
 		{
 			CML.CML.delete(cmlPmap16);

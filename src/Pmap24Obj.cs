@@ -14,16 +14,6 @@ namespace CMLCOMLib
 			cmlPmap24 = CML.CML.Pmap24(objID, sub);
 		}
 
-		internal override unsafe void Write(int val)
-		{
-			CML.CML.PmapSet(getPointer(), val);
-		}
-
-		internal override unsafe int Read()
-		{
-			return CML.CML.PmapGet(getPointer());
-		}
-
 		private unsafe void imn()
 		{
 			CML.CML.delete(cmlPmap24);

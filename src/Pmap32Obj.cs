@@ -18,16 +18,6 @@ namespace CMLCOMLib
 			cmlPmap32 = CML.CML.Pmap32(objID, sub);
 		}
 
-		internal override unsafe void Write(int val)
-		{
-			CML.CML.PmapSet(getPointer(), val);
-		}
-
-		internal override unsafe int Read()
-		{
-			return CML.CML.PmapGet(getPointer());
-		}
-
 		private unsafe void imm()
 		{
 			CML.CML.delete(cmlPmap32);

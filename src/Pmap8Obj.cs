@@ -14,16 +14,6 @@ namespace CMLCOMLib
 			cmlPmap8 = CML.CML.Pmap8(objID, sub);
 		}
 
-		internal override unsafe void Write(int val)
-		{
-			CML.CML.PmapSet(getPointer(), val);
-		}
-
-		internal override unsafe int Read()
-		{
-			return CML.CML.PmapGet(getPointer());
-		}
-
 		private unsafe void imp()
 		{
 			CML.CML.delete(cmlPmap8);

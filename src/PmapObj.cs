@@ -15,9 +15,15 @@ namespace CMLCOMLib
 
 		internal abstract void Init(ushort objID, byte sub);
 
-		internal abstract void Write(int val);
+		internal unsafe void Write(int val)
+		{
+			CML.CML.PmapSet(getPointer(), val);
+		}
 
-		internal abstract int Read();
+		internal unsafe int Read()
+		{
+			return CML.CML.PmapGet(getPointer());
+		}
 
 		private unsafe void iml()
 		{
