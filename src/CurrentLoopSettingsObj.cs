@@ -18,7 +18,7 @@ namespace CMLCOMLib
 			{
 				if (ptr != null)
 				{
-					cmlCrnt = Module1.ffb(ptr);
+					cmlCrnt = Module1.CrntLoopConfigInit(ptr);
 					success = true;
 				}
 				else

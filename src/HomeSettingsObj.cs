@@ -19,7 +19,7 @@ namespace CMLCOMLib
 			{
 				if (ptr != null)
 				{
-					cmlHome = Module1.ffc(ptr);
+					cmlHome = Module1.HomeConfigInit(ptr);
 					success = true;
 				}
 				else

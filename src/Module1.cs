@@ -460,7 +460,7 @@ internal unsafe partial class Module1
 		CML.Error* result = fcx(a, cfg);
 		if (result == null)
 		{
-			result = fcz(a, relative);
+			result = StartMove(a, relative);
 		}
 		return result;
 	}
@@ -470,7 +470,7 @@ internal unsafe partial class Module1
 		CML.Error* result = fcx(a, cfg);
 		if (result == null)
 		{
-			result = fcz(a, relative);
+			result = StartMove(a, relative);
 		}
 		return result;
 	}
@@ -481,7 +481,7 @@ internal unsafe partial class Module1
 		CML.Error* result = fcx(a, cfg);
 		if (result == null)
 		{
-			result = fcz(a, false);
+			result = StartMove(a, false);
 		}
 		return result;
 	}
@@ -490,17 +490,17 @@ internal unsafe partial class Module1
 	{
 		// Profile-position mode is set before the target, and the move is not started if either
 		// step fails.
-		CML.Error* result = fdo(a, CML.AMP_MODE.AMP_MODE_PROFILE_POS);
+		CML.Error* result = SetAmpMode(a, CML.AMP_MODE.AMP_MODE_PROFILE_POS);
 		if (result != null)
 		{
 			return result;
 		}
-		result = fjv(a, pos);
+		result = SetTargetPosition(a, pos);
 		if (result != null)
 		{
 			return result;
 		}
-		return fcz(a, relative);
+		return StartMove(a, relative);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -637,12 +637,12 @@ internal unsafe partial class Module1
 	internal unsafe static CML.Error* SdoDownloadInt32(CML.SDO* a, short index, short sub, int data)
 	{
 		// The value is reinterpreted, not converted: -1 is sent as 0xFFFFFFFF.
-		return fgd(a, index, sub, (uint)data);
+		return SdoDownloadUInt32(a, index, sub, (uint)data);
 	}
 
 	internal unsafe static CML.Error* SdoUploadInt32(CML.SDO* a, short index, short sub, int* data)
 	{
-		return fge(a, index, sub, (uint*)data);
+		return SdoUploadUInt32(a, index, sub, (uint*)data);
 	}
 
 	internal unsafe static CML.Error* FirmwareSendCommand(FirmwareUpdater* a, ushort cmd, float timeout)
@@ -652,78 +652,78 @@ internal unsafe partial class Module1
 
 	internal unsafe static CML.Error* SdoDownloadInt16(CML.SDO* a, short index, short sub, short data)
 	{
-		return fgo(a, index, sub, (ushort)data);
+		return SdoDownloadUInt16(a, index, sub, (ushort)data);
 	}
 
 	internal unsafe static CML.Error* SdoUploadInt16(CML.SDO* a, short index, short sub, short* data)
 	{
-		return fgp(a, index, sub, (ushort*)data);
+		return SdoUploadUInt16(a, index, sub, (ushort*)data);
 	}
 
 	internal unsafe static CML.Error* SdoDownloadInt8(CML.SDO* a, short index, short sub, sbyte data)
 	{
-		return fgq(a, index, sub, (byte)data);
+		return SdoDownloadUInt8(a, index, sub, (byte)data);
 	}
 
 	internal unsafe static CML.Error* SdoUploadInt8(CML.SDO* a, short index, short sub, sbyte* data)
 	{
-		return fgr(a, index, sub, (byte*)data);
+		return SdoUploadUInt8(a, index, sub, (byte*)data);
 	}
 
 	internal unsafe static CML.Error* ReadParam221C(CML.Amp* a, short* value)
 	{
-		return fmo(a, 8732, 0, value);
+		return AmpSdoUpload16(a, 8732, 0, value);
 	}
 
 	internal unsafe static CML.Error* ReadParam221D(CML.Amp* a, short* value)
 	{
-		return fmo(a, 8733, 0, value);
+		return AmpSdoUpload16(a, 8733, 0, value);
 	}
 
 	internal unsafe static CML.Error* ReadParam221E(CML.Amp* a, short* value)
 	{
-		return fmo(a, 8734, 0, value);
+		return AmpSdoUpload16(a, 8734, 0, value);
 	}
 
 	internal unsafe static CML.Error* WriteParam2123(CML.Amp* a, double value)
 	{
 		// The double is truncated toward zero, so 3.9 is written as 3.
-		return fml(a, 8483, 0, (int)value);
+		return AmpSdoDownload32(a, 8483, 0, (int)value);
 	}
 
 	internal unsafe static CML.Error* ReadParam2301(CML.Amp* a, int* value)
 	{
-		return fmm(a, 8961, 0, value);
+		return AmpSdoUpload32(a, 8961, 0, value);
 	}
 
 	internal unsafe static CML.Error* WriteParam2301(CML.Amp* a, int value)
 	{
-		return fml(a, 8961, 0, value);
+		return AmpSdoDownload32(a, 8961, 0, value);
 	}
 
 	internal unsafe static CML.Error* ReadParam2260(CML.Amp* a, short* value)
 	{
-		return fmo(a, 8800, 0, value);
+		return AmpSdoUpload16(a, 8800, 0, value);
 	}
 
 	internal unsafe static CML.Error* ReadParam2261(CML.Amp* a, short* value)
 	{
-		return fmo(a, 8801, 0, value);
+		return AmpSdoUpload16(a, 8801, 0, value);
 	}
 
 	internal unsafe static CML.Error* ReadParam2200(CML.Amp* a, short* value)
 	{
-		return fmo(a, 8704, 0, value);
+		return AmpSdoUpload16(a, 8704, 0, value);
 	}
 
 	internal unsafe static CML.Error* ReadParam2201(CML.Amp* a, short* value)
 	{
-		return fmo(a, 8705, 0, value);
+		return AmpSdoUpload16(a, 8705, 0, value);
 	}
 
 	internal unsafe static CML.Error* ReadParam2202(CML.Amp* a, short* value)
 	{
-		return fmo(a, 8706, 0, value);
+		return AmpSdoUpload16(a, 8706, 0, value);
 	}
 
 	internal unsafe static CML.Error* GetAnalogEncoder(CML.Amp* a, short* sin, short* cos)
@@ -731,9 +731,9 @@ internal unsafe partial class Module1
 		CML.Error* result = null;
 		// cos is read only after sin succeeds. On error, cos is left unchanged and the first error
 		// is returned.
-		if ((result = fmo(a, 8709, 0, sin)) == null)
+		if ((result = AmpSdoUpload16(a, 8709, 0, sin)) == null)
 		{
-			result = fmo(a, 8710, 0, cos);
+			result = AmpSdoUpload16(a, 8710, 0, cos);
 		}
 		return result;
 	}
@@ -742,267 +742,267 @@ internal unsafe partial class Module1
 	{
 		CML.Error* result = null;
 		// v is read only after u succeeds, so a failure leaves v unchanged.
-		if ((result = fmo(a, 8707, 0, u)) == null)
+		if ((result = AmpSdoUpload16(a, 8707, 0, u)) == null)
 		{
-			result = fmo(a, 8708, 0, v);
+			result = AmpSdoUpload16(a, 8708, 0, v);
 		}
 		return result;
 	}
 
 	internal unsafe static CML.Error* GetAmpName(CML.Amp* a, sbyte* name)
 	{
-		return fmr(a, 8608, 0, name);
+		return AmpSdoUploadString(a, 8608, 0, name);
 	}
 
 	internal unsafe static CML.Error* SetPwmMode(CML.Amp* a, CML.AMP_PWM_MODE mode)
 	{
-		return fmn(a, 8512, 0, (ushort)(int)mode);
+		return AmpSdoDownload16(a, 8512, 0, (ushort)(int)mode);
 	}
 
 	internal unsafe static CML.Error* SetPhaseMode(CML.Amp* a, CML.AMP_PHASE_MODE mode)
 	{
-		return fmn(a, 8640, 0, (ushort)(int)mode);
+		return AmpSdoDownload16(a, 8640, 0, (ushort)(int)mode);
 	}
 
 	internal unsafe static CML.Error* ReadParam219A(CML.Amp* a, uint* value)
 	{
-		return fmm(a, 8602, 0, value);
+		return AmpSdoUpload32(a, 8602, 0, value);
 	}
 
 	internal unsafe static CML.Error* WriteParam2191(CML.Amp* a, ushort value)
 	{
-		return fmn(a, 8593, 0, value);
+		return AmpSdoDownload16(a, 8593, 0, value);
 	}
 
 	internal unsafe static CML.Error* ReadParam2191(CML.Amp* a, ushort* value)
 	{
-		return fmo(a, 8593, 0, value);
+		return AmpSdoUpload16(a, 8593, 0, value);
 	}
 
 	internal unsafe static CML.Error* WriteParam219C(CML.Amp* a, int value)
 	{
-		return fml(a, 8604, 0, value);
+		return AmpSdoDownload32(a, 8604, 0, value);
 	}
 
 	internal unsafe static CML.Error* ReadParam219C(CML.Amp* a, int* value)
 	{
-		return fmm(a, 8604, 0, value);
+		return AmpSdoUpload32(a, 8604, 0, value);
 	}
 
 	internal unsafe static CML.Error* WriteParam2194(CML.Amp* a, ushort value)
 	{
-		return fmn(a, 8596, 0, value);
+		return AmpSdoDownload16(a, 8596, 0, value);
 	}
 
 	internal unsafe static CML.Error* ReadParam2194(CML.Amp* a, ushort* value)
 	{
-		return fmo(a, 8596, 0, value);
+		return AmpSdoUpload16(a, 8596, 0, value);
 	}
 
 	internal unsafe static CML.Error* WriteParam2198(CML.Amp* a, int value)
 	{
-		return fml(a, 8600, 0, value);
+		return AmpSdoDownload32(a, 8600, 0, value);
 	}
 
 	internal unsafe static CML.Error* ReadParam2198(CML.Amp* a, int* value)
 	{
-		return fmm(a, 8600, 0, value);
+		return AmpSdoUpload32(a, 8600, 0, value);
 	}
 
 	internal unsafe static CML.Error* ClearFaults(CML.Amp* a, CML.AMP_FAULT* value)
 	{
 		// The fault mask is written as raw 32 bits, so every bit set in value is sent.
-		return fml(a, 8578, 0, (uint)(*(int*)value));
+		return AmpSdoDownload32(a, 8578, 0, (uint)(*(int*)value));
 	}
 
 	internal unsafe static CML.Error* WriteEventStatus(CML.Amp* a, CML.EVENT_STATUS stat)
 	{
-		return fml(a, 8577, 0, (uint)stat);
+		return AmpSdoDownload32(a, 8577, 0, (uint)stat);
 	}
 
 	internal unsafe static CML.Error* WriteParam2350(CML.Amp* a, short value)
 	{
-		return fmn(a, 9040, 0, value);
+		return AmpSdoDownload16(a, 9040, 0, value);
 	}
 
 	internal unsafe static CML.Error* ReadParam2350(CML.Amp* a, short* value)
 	{
-		return fmo(a, 9040, 0, value);
+		return AmpSdoUpload16(a, 9040, 0, value);
 	}
 
 	internal unsafe static CML.Error* WriteParam2351(CML.Amp* a, short value)
 	{
-		return fmn(a, 9041, 0, value);
+		return AmpSdoDownload16(a, 9041, 0, value);
 	}
 
 	internal unsafe static CML.Error* ReadParam2351(CML.Amp* a, short* value)
 	{
-		return fmo(a, 9041, 0, value);
+		return AmpSdoUpload16(a, 9041, 0, value);
 	}
 
 	internal unsafe static CML.Error* SetPositionCaptureConfig(CML.Amp* a, CML.POS_CAPTURE_CFG cfg)
 	{
-		return fmn(a, 9216, 0, (ushort)cfg);
+		return AmpSdoDownload16(a, 9216, 0, (ushort)cfg);
 	}
 
 	internal unsafe static CML.Error* ReadParam2402(CML.Amp* a, int* value)
 	{
-		return fmm(a, 9218, 0, value);
+		return AmpSdoUpload32(a, 9218, 0, value);
 	}
 
 	internal unsafe static CML.Error* ReadParam2403(CML.Amp* a, int* value)
 	{
-		return fmm(a, 9219, 0, value);
+		return AmpSdoUpload32(a, 9219, 0, value);
 	}
 
 	internal unsafe static CML.Error* SetProfileType(CML.Amp* a, CML.PROFILE_TYPE type)
 	{
-		return fmn(a, 24710, 0, (short)type);
+		return AmpSdoDownload16(a, 24710, 0, (short)type);
 	}
 
 	internal unsafe static CML.Error* SetTorqueTarget(CML.Amp* a, short value)
 	{
-		return fmn(a, 24689, 0, value);
+		return AmpSdoDownload16(a, 24689, 0, value);
 	}
 
 	internal unsafe static CML.Error* GetTorqueTarget(CML.Amp* a, short* value)
 	{
-		return fmo(a, 24689, 0, value);
+		return AmpSdoUpload16(a, 24689, 0, value);
 	}
 
 	internal unsafe static CML.Error* GetTorqueDemand(CML.Amp* a, short* value)
 	{
-		return fmo(a, 24692, 0, value);
+		return AmpSdoUpload16(a, 24692, 0, value);
 	}
 
 	internal unsafe static CML.Error* GetTorqueActual(CML.Amp* a, short* value)
 	{
-		return fmo(a, 24695, 0, value);
+		return AmpSdoUpload16(a, 24695, 0, value);
 	}
 
 	internal unsafe static CML.Error* SetTorqueSlope(CML.Amp* a, int value)
 	{
-		return fml(a, 24711, 0, value);
+		return AmpSdoDownload32(a, 24711, 0, value);
 	}
 
 	internal unsafe static CML.Error* GetTorqueSlope(CML.Amp* a, int* value)
 	{
-		return fmm(a, 24711, 0, value);
+		return AmpSdoUpload32(a, 24711, 0, value);
 	}
 
 	internal unsafe static CML.Error* SetTorqueRated(CML.Amp* a, int value)
 	{
-		return fml(a, 24694, 0, value);
+		return AmpSdoDownload32(a, 24694, 0, value);
 	}
 
 	internal unsafe static CML.Error* GetTorqueRated(CML.Amp* a, int* value)
 	{
-		return fmm(a, 24694, 0, value);
+		return AmpSdoUpload32(a, 24694, 0, value);
 	}
 
 	internal unsafe static CML.Error* SetHaltMode(CML.Amp* a, CML.HALT_MODE mode)
 	{
-		return fmn(a, 24669, 0, (short)mode);
+		return AmpSdoDownload16(a, 24669, 0, (short)mode);
 	}
 
 	internal unsafe static CML.Error* SetQuickStopMode(CML.Amp* a, CML.QUICK_STOP_MODE mode)
 	{
-		return fmn(a, 24666, 0, (short)mode);
+		return AmpSdoDownload16(a, 24666, 0, (short)mode);
 	}
 
 	internal unsafe static CML.Error* ReadParam2011(CML.Amp* a, short* n)
 	{
-		return fmo(a, 8209, 0, n);
+		return AmpSdoUpload16(a, 8209, 0, n);
 	}
 
 	internal unsafe static CML.Error* ReadParam2013(CML.Amp* a, ushort* id)
 	{
-		return fmo(a, 8211, 0, id);
+		return AmpSdoUpload16(a, 8211, 0, id);
 	}
 
 	internal unsafe static CML.Error* ReadParam2012(CML.Amp* a, uint* stat)
 	{
-		return fmm(a, 8210, 0, stat);
+		return AmpSdoUpload32(a, 8210, 0, stat);
 	}
 
 	internal unsafe static CML.Error* SetPositionWindowTime(CML.Amp* a, ushort value)
 	{
-		return fmn(a, 24680, 0, value);
+		return AmpSdoDownload16(a, 24680, 0, value);
 	}
 
 	internal unsafe static CML.Error* GetPositionWindowTime(CML.Amp* a, ushort* value)
 	{
-		return fmo(a, 24680, 0, value);
+		return AmpSdoUpload16(a, 24680, 0, value);
 	}
 
 	internal unsafe static CML.Error* WriteParam2105(CML.Amp* a, ushort value)
 	{
-		return fmn(a, 8453, 0, value);
+		return AmpSdoDownload16(a, 8453, 0, value);
 	}
 
 	internal unsafe static CML.Error* ReadParam2105(CML.Amp* a, ushort* value)
 	{
-		return fmo(a, 8453, 0, value);
+		return AmpSdoUpload16(a, 8453, 0, value);
 	}
 
 	internal unsafe static CML.Error* GetStatusWord(CML.Amp* a, ushort* value)
 	{
-		return fmo(a, 24641, 0, value);
+		return AmpSdoUpload16(a, 24641, 0, value);
 	}
 
 	internal unsafe static CML.Error* GetControlWord(CML.Amp* a, ushort* value)
 	{
-		return fmo(a, 24640, 0, value);
+		return AmpSdoUpload16(a, 24640, 0, value);
 	}
 
 	internal unsafe static CML.Error* WriteParam2340(CML.Amp* a, short crnt)
 	{
-		return fmn(a, 9024, 0, crnt);
+		return AmpSdoDownload16(a, 9024, 0, crnt);
 	}
 
 	internal unsafe static CML.Error* ReadParam2340(CML.Amp* a, short* crnt)
 	{
-		return fmo(a, 9024, 0, crnt);
+		return AmpSdoUpload16(a, 9024, 0, crnt);
 	}
 
 	internal unsafe static CML.Error* WriteParam21C1(CML.Amp* a, short rate)
 	{
-		return fmn(a, 8641, 0, rate);
+		return AmpSdoDownload16(a, 8641, 0, rate);
 	}
 
 	internal unsafe static CML.Error* ReadParam21C1(CML.Amp* a, short* rate)
 	{
-		return fmo(a, 8641, 0, rate);
+		return AmpSdoUpload16(a, 8641, 0, rate);
 	}
 
 	internal unsafe static CML.Error* ReadParam2502(CML.Amp* a, int* per)
 	{
-		return fmm(a, 9474, 0, per);
+		return AmpSdoUpload32(a, 9474, 0, per);
 	}
 
 	internal unsafe static CML.Error* ReadParam2505(CML.Amp* a, short* per)
 	{
-		return fmo(a, 9477, 0, per);
+		return AmpSdoUpload16(a, 9477, 0, per);
 	}
 
 	internal unsafe static CML.Error* WriteParam2505(CML.Amp* a, short per)
 	{
-		return fmn(a, 9477, 0, per);
+		return AmpSdoDownload16(a, 9477, 0, per);
 	}
 
 	internal unsafe static CML.Error* ReadParam2500(CML.Amp* a, byte* max)
 	{
-		return fmq(a, 9472, 0, max);
+		return AmpSdoUpload8(a, 9472, 0, max);
 	}
 
 	internal unsafe static CML.Error* EnableParam2508(CML.Amp* a)
 	{
-		return fmn(a, 9480, 0, (ushort)1);
+		return AmpSdoDownload16(a, 9480, 0, (ushort)1);
 	}
 
 	internal unsafe static CML.Error* DisableParam2508(CML.Amp* a)
 	{
-		return fmn(a, 9480, 0, (ushort)0);
+		return AmpSdoDownload16(a, 9480, 0, (ushort)0);
 	}
 
 	internal unsafe static ushort SetConfigAxis(CML.Amp* a, ushort config, ushort axis)
@@ -1097,7 +1097,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static CML.Error* GetEncoderErrorConfig(CML.Amp* a, CML.EncoderErrorConfig* cfg)
 	{
-		return fmm(a, 8747, 0, (uint*)cfg);
+		return AmpSdoUpload32(a, 8747, 0, (uint*)cfg);
 	}
 
 	internal unsafe static CML.Error* SetGainScheduling(CML.Amp* a, CML.GainScheduling* cfg)
@@ -1108,7 +1108,7 @@ internal unsafe partial class Module1
 		{
 			return null;
 		}
-		return fml(a, 9072, 0, (uint)(*(int*)cfg));
+		return AmpSdoDownload32(a, 9072, 0, (uint)(*(int*)cfg));
 	}
 
 	internal unsafe static CML.Error* GetGainScheduling(CML.Amp* a, CML.GainScheduling* cfg)
@@ -1119,34 +1119,34 @@ internal unsafe partial class Module1
 		{
 			return null;
 		}
-		return fmm(a, 9072, 0, (uint*)cfg);
+		return AmpSdoUpload32(a, 9072, 0, (uint*)cfg);
 	}
 
 	internal unsafe static CML.Error* GetNetworkOptions(CML.Amp* a, CML.NetworkOptions* cfg)
 	{
-		return fmo(a, 8627, 0, (ushort*)cfg);
+		return AmpSdoUpload16(a, 8627, 0, (ushort*)cfg);
 	}
 
 	internal unsafe static CML.Error* SetNetworkOptions(CML.Amp* a, CML.NetworkOptions* cfg)
 	{
-		return fmn(a, 8627, 0, *(ushort*)cfg);
+		return AmpSdoDownload16(a, 8627, 0, *(ushort*)cfg);
 	}
 
 	internal unsafe static CML.Error* SetDAConfig(CML.Amp* a, CML.DAConfig* cfg)
 	{
-		return fml(a, 8672, 0, *(int*)cfg);
+		return AmpSdoDownload32(a, 8672, 0, *(int*)cfg);
 	}
 
 	internal unsafe static CML.Error* GetDAConfig(CML.Amp* a, CML.DAConfig* cfg)
 	{
-		return fmm(a, 8672, 0, (int*)cfg);
+		return AmpSdoUpload32(a, 8672, 0, (int*)cfg);
 	}
 
 	internal unsafe static CML.Error* SaveAmpConfig(CML.Amp* a)
 	{
 		// This stores the amp's current settings without writing anything first. The 32-bit value
 		// is the fixed command word for the store object.
-		return fml(a, 4112, 1, 1702257011);
+		return AmpSdoDownload32(a, 4112, 1, 1702257011);
 	}
 
 	internal unsafe static CML.Error* SaveAmpConfig(CML.Amp* a, CML.AmpConfig* cfg)
@@ -1156,7 +1156,7 @@ internal unsafe partial class Module1
 		CML.Error* result = fus(a, cfg);
 		if (result == null)
 		{
-			result = fml(a, 4112, 1, 1702257011);
+			result = AmpSdoDownload32(a, 4112, 1, 1702257011);
 		}
 		return result;
 	}
@@ -1609,13 +1609,13 @@ internal unsafe partial class Module1
 
 	internal unsafe static CML.Error* SdoDownloadString(CML.SDO* a, short index, short sub, int size, sbyte* data)
 	{
-		return gdu(a, index, sub, size, (byte*)data);
+		return SdoDownloadData(a, index, sub, size, (byte*)data);
 	}
 
 	internal unsafe static CML.Error* SdoUploadFloat(CML.SDO* a, short index, short sub, float* data)
 	{
 		// The 32 raw bits are stored in the float without any numeric conversion.
-		return fge(a, index, sub, (uint*)data);
+		return SdoUploadUInt32(a, index, sub, (uint*)data);
 	}
 
 	internal unsafe static CML.Error* GetInputBitCount(CML.IOModule* a, ushort* ct)
@@ -1686,7 +1686,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static CML.Error* IoModuleInit(CML.ElrivoIO* a, CML.Network* net, short nodeID, CML.IOModuleSettings* settings)
 	{
-		CML.Error* result = gwo((CML.IOModule*)a, net, nodeID, settings);
+		CML.Error* result = IoModuleAttach((CML.IOModule*)a, net, nodeID, settings);
 		return result;
 	}
 
@@ -1974,25 +1974,25 @@ internal unsafe partial class Module1
 		if (config)
 		{
 			// The value 1 turns configuration mode on and 0 turns it off.
-			return hci(a, 4, 1u);
+			return LssCommand(a, 4, 1u);
 		}
-		return hci(a, 4, 0u);
+		return LssCommand(a, 4, 0u);
 	}
 
 	internal unsafe static CML.Error* LssQuery(CML.LSS* a)
 	{
-		return hbz(a, 23);
+		return LssCommand(a, 23);
 	}
 
 	internal unsafe static CML.Error* LssFindBySerial(CML.LSS* a, uint serial, byte* nodeID)
 	{
 		// The serial-number filter is set first. The node search runs only if that step succeeded.
-		CML.Error* result = hcf(a, serial);
+		CML.Error* result = LssSetSerialFilter(a, serial);
 		if (result != null)
 		{
 			return result;
 		}
-		return hca(a, 0L, 0L, 0L, 0L, nodeID);
+		return LssSelect(a, 0L, 0L, 0L, 0L, nodeID);
 	}
 
 	internal unsafe static int NetworkGetTxPdoSize(CML.Network* a, CML.Node* n)
@@ -2044,7 +2044,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static CML.Error* SdoUploadBytes(CML.SDO* a, short index, short sub, int* size, sbyte* data)
 	{
-		return hhy(a, index, sub, size, (byte*)data);
+		return SdoUploadData(a, index, sub, size, (byte*)data);
 	}
 
 	internal unsafe static void* WinThreadDataDelete(WinThreadData* a, uint flags)
@@ -3627,7 +3627,7 @@ internal unsafe partial class Module1
 		return (delegate*<void*>)intPtr.ToPointer();
 	}
 
-	internal unsafe static CMLCOMLib.TPDOObjRedirect* hyx(CMLCOMLib.TPDOObjRedirect* a, CMLCOMLib.TPDOObj t)
+	internal unsafe static CMLCOMLib.TPDOObjRedirect* TpdoObjRedirectInit(CMLCOMLib.TPDOObjRedirect* a, CMLCOMLib.TPDOObj t)
 	{
 		// The native TPDO starts with no id and no variables. Its received handler finds t again
 		// through the GCHandle slot.

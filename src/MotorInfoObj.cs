@@ -18,7 +18,7 @@ namespace CMLCOMLib
 			{
 				if (ptr != null)
 				{
-					cmlInfo = Module1.fse(ptr);
+					cmlInfo = Module1.MtrInfoInit(ptr);
 					success = true;
 				}
 				else

@@ -34,7 +34,7 @@ namespace CMLCOMLib
 
 	/// <summary>
 	/// The native TPDO behind a TPDOObj: its received handler reaches TPDOObj.Received through the
-	/// GCHandle in obj (Module1.hyx).
+	/// GCHandle in obj (Module1.TpdoObjRedirectInit).
 	/// </summary>
 	internal struct TPDOObjRedirect
 	{

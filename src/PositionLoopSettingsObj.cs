@@ -18,7 +18,7 @@ namespace CMLCOMLib
 			{
 				if (ptr != null)
 				{
-					cmlPos = Module1.fex(ptr);
+					cmlPos = Module1.PosLoopConfigInit(ptr);
 					success = true;
 				}
 				else

@@ -18,7 +18,7 @@ namespace CMLCOMLib
 			{
 				if (ptr != null)
 				{
-					cmlProfile = Module1.ffd(ptr);
+					cmlProfile = Module1.ProfileConfigInit(ptr);
 					success = true;
 				}
 				else

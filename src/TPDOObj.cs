@@ -61,7 +61,7 @@ namespace CMLCOMLib
 			{
 				if (ptr != null)
 				{
-					tpdoRedirect = Module1.hyx(ptr, this);
+					tpdoRedirect = Module1.TpdoObjRedirectInit(ptr, this);
 					success = true;
 				}
 				else
@@ -107,7 +107,7 @@ namespace CMLCOMLib
 		/// <summary>
 		/// Leaves the network the PDO was joined to, then frees the handle slot and the redirect.
 		/// </summary>
-		private unsafe void imq()
+		private unsafe void DeleteTpdo()
 		{
 			if (tpdoRedirect != null)
 			{
@@ -122,7 +122,7 @@ namespace CMLCOMLib
 		{
 			if (disposing)
 			{
-				imq();
+				DeleteTpdo();
 			}
 		}
 

@@ -17,7 +17,7 @@ namespace CMLCOMLib
 			{
 				if (ptr != null)
 				{
-					cmlTrackingWindows = Module1.fsn(ptr);
+					cmlTrackingWindows = Module1.TrackingWindowsInit(ptr);
 					success = true;
 				}
 				else

@@ -18,7 +18,7 @@ namespace CMLCOMLib
 			{
 				if (ptr != null)
 				{
-					cmlVel = Module1.ffa(ptr);
+					cmlVel = Module1.VelLoopConfigInit(ptr);
 					success = true;
 				}
 				else

@@ -19,7 +19,7 @@ namespace CMLCOMLib
 			{
 				if (ptr != null)
 				{
-					cmlSettings = Module1.feb(ptr);
+					cmlSettings = Module1.AmpSettingsInit(ptr);
 					success = true;
 				}
 				else

@@ -86,7 +86,7 @@ namespace CMLCOMLib
 			cmlCanOpen = CML.CML.CanOpen(cmlCan);
 		}
 
-		private unsafe void ima()
+		private unsafe void DeleteNetwork()
 		{
 			CML.CML.delete(cmlCanOpen);
 			CML.CML.delete(cmlCan);
@@ -104,7 +104,7 @@ namespace CMLCOMLib
 
 		public unsafe void Close()
 		{
-			Module1.fxu(cmlCanOpen);
+			Module1.CanOpenClose(cmlCanOpen);
 		}
 
 		public CML_BIT_RATES BitRate
@@ -135,7 +135,7 @@ namespace CMLCOMLib
 		{
 			if (disposing)
 			{
-				ima();
+				DeleteNetwork();
 			}
 		}
 

@@ -76,7 +76,7 @@ namespace CML
 			Error* err = Module1.CheckProfile((SDO*)a, 402);
 			if (err == null)
 			{
-				err = Module1.fgd((SDO*)a, 0x1006, 0, (uint)amp.synchPeriod);
+				err = Module1.SdoDownloadUInt32((SDO*)a, 0x1006, 0, (uint)amp.synchPeriod);
 			}
 			if (err != null)
 			{
@@ -105,30 +105,30 @@ namespace CML
 			{
 				err = Errors.Fault;
 			}
-			return err != null ? err : Module1.fmn(a, 0x6040, 0, (ushort)0x000F);
+			return err != null ? err : Module1.AmpSdoDownload16(a, 0x6040, 0, (ushort)0x000F);
 		}
 
 		public static Error* AmpDisable(Amp* a, bool wait)
 		{
-			return Module1.fmn(a, 0x6040, 0, (ushort)0x0006);
+			return Module1.AmpSdoDownload16(a, 0x6040, 0, (ushort)0x0006);
 		}
 
 		public static Error* AmpQuick(Amp* a)
 		{
-			return Module1.fmn(a, 0x6040, 0, (ushort)0x000B);
+			return Module1.AmpSdoDownload16(a, 0x6040, 0, (ushort)0x000B);
 		}
 
 		public static Error* AmpHalt(Amp* a)
 		{
 			ushort cw;
 			Error* err = Module1.GetControlWord(a, &cw);
-			return err != null ? err : Module1.fmn(a, 0x6040, 0, (ushort)(cw | 0x0100));
+			return err != null ? err : Module1.AmpSdoDownload16(a, 0x6040, 0, (ushort)(cw | 0x0100));
 		}
 
 		public static Error* AmpHome(Amp* a)
 		{
-			Error* err = Module1.fdo(a, AMP_MODE.AMP_MODE_HOMING);
-			return err != null ? err : Module1.fcz(a, false);
+			Error* err = Module1.SetAmpMode(a, AMP_MODE.AMP_MODE_HOMING);
+			return err != null ? err : Module1.StartMove(a, false);
 		}
 
 		/// <summary>An NMT reset of the node: the drive powers up again and the host sees it boot.</summary>
@@ -232,22 +232,22 @@ namespace CML
 
 		public static Error* AmpWriteInputConfig(Amp* a, sbyte pin, INPUT_PIN_CONFIG cfg, ushort axis)
 		{
-			return Module1.fmn(a, 0x2192, (short)(pin + 1), Module1.SetConfigAxis(a, (ushort)cfg, axis));
+			return Module1.AmpSdoDownload16(a, 0x2192, (short)(pin + 1), Module1.SetConfigAxis(a, (ushort)cfg, axis));
 		}
 
 		public static Error* AmpWriteOutputConfig(Amp* a, sbyte pin, OUTPUT_PIN_CONFIG cfg, uint param1, uint param2, ushort axis)
 		{
-			Error* err = Module1.fmn(a, 0x2193, (short)(pin + 1), Module1.SetConfigAxis(a, (ushort)cfg, axis));
+			Error* err = Module1.AmpSdoDownload16(a, 0x2193, (short)(pin + 1), Module1.SetConfigAxis(a, (ushort)cfg, axis));
 			if (err == null)
 			{
-				err = Module1.fml(a, 0x2196, (short)(pin + 1), param1);
+				err = Module1.AmpSdoDownload32(a, 0x2196, (short)(pin + 1), param1);
 			}
-			return err != null ? err : Module1.fml(a, 0x2197, (short)(pin + 1), param2);
+			return err != null ? err : Module1.AmpSdoDownload32(a, 0x2197, (short)(pin + 1), param2);
 		}
 
 		public static Error* AmpWriteInputDebounce(Amp* a, sbyte pin, short time)
 		{
-			return Module1.fmn(a, 0x2195, (short)(pin + 1), time);
+			return Module1.AmpSdoDownload16(a, 0x2195, (short)(pin + 1), time);
 		}
 
 		public static Error* AmpSDODnld8(Amp* a, short index, short sub, sbyte data)
@@ -300,22 +300,22 @@ namespace CML
 			}
 			if (err == null)
 			{
-				err = Module1.fmn(a, 0x2506, 1, (ushort)type);
+				err = Module1.AmpSdoDownload16(a, 0x2506, 1, (ushort)type);
 			}
 			if (err == null)
 			{
-				err = Module1.fmn(a, 0x2506, 2, (ushort)channel);
+				err = Module1.AmpSdoDownload16(a, 0x2506, 2, (ushort)channel);
 			}
 			if (err == null)
 			{
-				err = Module1.fml(a, 0x2506, 3, level);
+				err = Module1.AmpSdoDownload32(a, 0x2506, 3, level);
 			}
-			return err != null ? err : Module1.fmn(a, 0x2506, 4, delay);
+			return err != null ? err : Module1.AmpSdoDownload16(a, 0x2506, 4, delay);
 		}
 
 		public static Error* AmpWriteTraceChan(Amp* a, byte channel, AMP_TRACE_VAR var)
 		{
-			return Module1.fmn(a, 0x2501, (short)(channel + 1), (ushort)var);
+			return Module1.AmpSdoDownload16(a, 0x2501, (short)(channel + 1), (ushort)var);
 		}
 
 		public static Error* AmpTraceStart(Amp* a)
@@ -366,7 +366,7 @@ namespace CML
 
 		public static Error* AmpQuickStopDec(Amp* a, double value)
 		{
-			return Module1.fml(a, 0x6085, 0, (uint)value);
+			return Module1.AmpSdoDownload32(a, 0x6085, 0, (uint)value);
 		}
 
 		public static Error* AmpHaltMode(Amp* a, HALT_MODE mode)
@@ -381,22 +381,22 @@ namespace CML
 
 		public static Error* AmpSetPositionActual(Amp* a, double value)
 		{
-			return Module1.fml(a, 0x6064, 0, (int)Math.Round(value));
+			return Module1.AmpSdoDownload32(a, 0x6064, 0, (int)Math.Round(value));
 		}
 
 		public static Error* AmpSetPositionMotor(Amp* a, double value)
 		{
-			return Module1.fml(a, 0x6063, 0, (int)Math.Round(value));
+			return Module1.AmpSdoDownload32(a, 0x6063, 0, (int)Math.Round(value));
 		}
 
 		public static Error* AmpSetPositionLoadEncoder(Amp* a, double value)
 		{
-			return Module1.fml(a, 0x2242, 0, (int)Math.Round(value));
+			return Module1.AmpSdoDownload32(a, 0x2242, 0, (int)Math.Round(value));
 		}
 
 		public static Error* AmpModeWrite(Amp* a, AMP_MODE mode)
 		{
-			return Module1.fdo(a, mode);
+			return Module1.SetAmpMode(a, mode);
 		}
 
 		public static Error* AmpTorqueTarget(Amp* a, short value)
@@ -606,25 +606,25 @@ namespace CML
 		/// </summary>
 		private static Error* SetPdo(Amp* a, int comm, int map, PDO* pdo)
 		{
-			Error* err = Module1.fml(a, (short)comm, 1, pdo->id | 0x80000000);
+			Error* err = Module1.AmpSdoDownload32(a, (short)comm, 1, pdo->id | 0x80000000);
 			if (err == null)
 			{
-				err = Module1.fmn(a, (short)map, 0, (ushort)0);
+				err = Module1.AmpSdoDownload16(a, (short)map, 0, (ushort)0);
 			}
 			for (int i = 0; err == null && i < pdo->count; i++)
 			{
 				Pmap* m = (Pmap*)pdo->map[i];
-				err = Module1.fml(a, (short)map, (short)(i + 1), (uint)(m->index << 16 | m->sub << 8 | m->bits));
+				err = Module1.AmpSdoDownload32(a, (short)map, (short)(i + 1), (uint)(m->index << 16 | m->sub << 8 | m->bits));
 			}
 			if (err == null)
 			{
-				err = Module1.fmn(a, (short)map, 0, (ushort)pdo->count);
+				err = Module1.AmpSdoDownload16(a, (short)map, 0, (ushort)pdo->count);
 			}
 			if (err == null)
 			{
-				err = Module1.fmn(a, (short)comm, 2, (ushort)pdo->type);
+				err = Module1.AmpSdoDownload16(a, (short)comm, 2, (ushort)pdo->type);
 			}
-			return err != null ? err : Module1.fml(a, (short)comm, 1, pdo->id);
+			return err != null ? err : Module1.AmpSdoDownload32(a, (short)comm, 1, pdo->id);
 		}
 
 		// ---- PDOs
@@ -836,14 +836,14 @@ namespace CML
 			{
 				return err;
 			}
-			err = Module1.hci(lss, 17, nodeID);
+			err = Module1.LssCommand(lss, 17, nodeID);
 			Error* back = Module1.LssSetConfig(lss, false);
 			return err != null ? err : back;
 		}
 
 		public static Error* LSSSetNodeId(LSS* lss, byte nodeID)
 		{
-			return Module1.hci(lss, 17, nodeID);
+			return Module1.LssCommand(lss, 17, nodeID);
 		}
 
 		public static Error* LSSSelectAmp(LSS* lss, uint serial)
@@ -856,12 +856,12 @@ namespace CML
 		public static Error* LSSSetBitRate(LSS* lss, uint rate)
 		{
 			int index = rate == 0 ? -1 : Array.IndexOf(SimBus.BitRates, (int)rate);
-			return index < 0 ? Errors.LssBitRate : Module1.hci(lss, 19, (uint)index);
+			return index < 0 ? Errors.LssBitRate : Module1.LssCommand(lss, 19, (uint)index);
 		}
 
 		public static Error* LSSActivateBitRate(LSS* lss, ushort delay)
 		{
-			return Module1.hci(lss, 21, delay);
+			return Module1.LssCommand(lss, 21, delay);
 		}
 
 		// ---- Linkage

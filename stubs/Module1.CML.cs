@@ -12,51 +12,51 @@ internal unsafe partial class Module1
 {
 	// ---- Settings blocks: each clears the block in place, sets its defaults and returns it.
 
-	internal static AmpSettings* feb(AmpSettings* a)
+	internal static AmpSettings* AmpSettingsInit(AmpSettings* a)
 	{
 		*a = default(AmpSettings);
 		a->synchPeriod = 10000;
 		return a;
 	}
 
-	internal static VelLoopConfig* ffa(VelLoopConfig* a)
+	internal static VelLoopConfig* VelLoopConfigInit(VelLoopConfig* a)
 	{
 		*a = default(VelLoopConfig);
 		return a;
 	}
 
-	internal static CrntLoopConfig* ffb(CrntLoopConfig* a)
+	internal static CrntLoopConfig* CrntLoopConfigInit(CrntLoopConfig* a)
 	{
 		*a = default(CrntLoopConfig);
 		return a;
 	}
 
-	internal static HomeConfig* ffc(HomeConfig* a)
+	internal static HomeConfig* HomeConfigInit(HomeConfig* a)
 	{
 		*a = default(HomeConfig);
 		a->method = (int)ELRIVO_HOME_METHOD.HM_CurrentPosition;
 		return a;
 	}
 
-	internal static ProfileConfig* ffd(ProfileConfig* a)
+	internal static ProfileConfig* ProfileConfigInit(ProfileConfig* a)
 	{
 		*a = default(ProfileConfig);
 		return a;
 	}
 
-	internal static PosLoopConfig* fex(PosLoopConfig* a)
+	internal static PosLoopConfig* PosLoopConfigInit(PosLoopConfig* a)
 	{
 		*a = default(PosLoopConfig);
 		return a;
 	}
 
-	internal static MtrInfo* fse(MtrInfo* a)
+	internal static MtrInfo* MtrInfoInit(MtrInfo* a)
 	{
 		*a = default(MtrInfo);
 		return a;
 	}
 
-	internal static TrackingWindows* fsn(TrackingWindows* a)
+	internal static TrackingWindows* TrackingWindowsInit(TrackingWindows* a)
 	{
 		*a = default(TrackingWindows);
 		a->pErrWin = 1000;
@@ -65,28 +65,29 @@ internal unsafe partial class Module1
 
 	// ---- Network close: the devices stop answering and waiters wake.
 
-	internal static void fxu(CanOpen* a)
+	internal static void CanOpenClose(CanOpen* a)
 	{
 		Sim.Get<SimNetwork>(a)?.Close();
 	}
 
-	// ---- Moves: fdo sets the mode of operation, fjv the target, fcz starts the move.
+	// ---- Moves: SetAmpMode sets the mode of operation, SetTargetPosition the target, StartMove
+	// starts the move.
 
-	internal static Error* fdo(Amp* a, AMP_MODE mode)
+	internal static Error* SetAmpMode(Amp* a, AMP_MODE mode)
 	{
-		return fmn(a, 0x6060, 0, (short)mode);
+		return AmpSdoDownload16(a, 0x6060, 0, (short)mode);
 	}
 
-	internal static Error* fjv(Amp* a, double pos)
+	internal static Error* SetTargetPosition(Amp* a, double pos)
 	{
-		return fml(a, 0x607A, 0, (int)Math.Round(pos));
+		return AmpSdoDownload32(a, 0x607A, 0, (int)Math.Round(pos));
 	}
 
 	/// <summary>
 	/// Starts the move (or homing) with a new set-point in the control word, relative when asked,
 	/// then clears the set-point bit; the drive must be enabled.
 	/// </summary>
-	internal static Error* fcz(Amp* a, bool relative)
+	internal static Error* StartMove(Amp* a, bool relative)
 	{
 		ushort status;
 		Error* err = GetStatusWord(a, &status);
@@ -100,60 +101,60 @@ internal unsafe partial class Module1
 		}
 		if (err == null)
 		{
-			err = fmn(a, 0x6040, 0, (ushort)(relative ? 0x005F : 0x001F));
+			err = AmpSdoDownload16(a, 0x6040, 0, (ushort)(relative ? 0x005F : 0x001F));
 		}
-		return err != null ? err : fmn(a, 0x6040, 0, (ushort)0x000F);
+		return err != null ? err : AmpSdoDownload16(a, 0x6040, 0, (ushort)0x000F);
 	}
 
 	// ---- The amplifier's objects, through its SDO.
 
-	internal static Error* fml(Amp* a, short index, short sub, int value)
+	internal static Error* AmpSdoDownload32(Amp* a, short index, short sub, int value)
 	{
 		return SdoDownloadInt32((SDO*)a, index, sub, value);
 	}
 
-	internal static Error* fml(Amp* a, short index, short sub, uint value)
+	internal static Error* AmpSdoDownload32(Amp* a, short index, short sub, uint value)
 	{
-		return fgd((SDO*)a, index, sub, value);
+		return SdoDownloadUInt32((SDO*)a, index, sub, value);
 	}
 
-	internal static Error* fmm(Amp* a, short index, short sub, int* value)
+	internal static Error* AmpSdoUpload32(Amp* a, short index, short sub, int* value)
 	{
 		return SdoUploadInt32((SDO*)a, index, sub, value);
 	}
 
-	internal static Error* fmm(Amp* a, short index, short sub, uint* value)
+	internal static Error* AmpSdoUpload32(Amp* a, short index, short sub, uint* value)
 	{
-		return fge((SDO*)a, index, sub, value);
+		return SdoUploadUInt32((SDO*)a, index, sub, value);
 	}
 
-	internal static Error* fmn(Amp* a, short index, short sub, short value)
+	internal static Error* AmpSdoDownload16(Amp* a, short index, short sub, short value)
 	{
 		return SdoDownloadInt16((SDO*)a, index, sub, value);
 	}
 
-	internal static Error* fmn(Amp* a, short index, short sub, ushort value)
+	internal static Error* AmpSdoDownload16(Amp* a, short index, short sub, ushort value)
 	{
-		return fgo((SDO*)a, index, sub, value);
+		return SdoDownloadUInt16((SDO*)a, index, sub, value);
 	}
 
-	internal static Error* fmo(Amp* a, short index, short sub, short* value)
+	internal static Error* AmpSdoUpload16(Amp* a, short index, short sub, short* value)
 	{
 		return SdoUploadInt16((SDO*)a, index, sub, value);
 	}
 
-	internal static Error* fmo(Amp* a, short index, short sub, ushort* value)
+	internal static Error* AmpSdoUpload16(Amp* a, short index, short sub, ushort* value)
 	{
-		return fgp((SDO*)a, index, sub, value);
+		return SdoUploadUInt16((SDO*)a, index, sub, value);
 	}
 
-	internal static Error* fmq(Amp* a, short index, short sub, byte* value)
+	internal static Error* AmpSdoUpload8(Amp* a, short index, short sub, byte* value)
 	{
-		return fgr((SDO*)a, index, sub, value);
+		return SdoUploadUInt8((SDO*)a, index, sub, value);
 	}
 
 	/// <summary>Reads a string object of up to 40 characters into value, null-terminated.</summary>
-	internal static Error* fmr(Amp* a, short index, short sub, sbyte* value)
+	internal static Error* AmpSdoUploadString(Amp* a, short index, short sub, sbyte* value)
 	{
 		int size = 40;
 		Error* err = SdoUploadBytes((SDO*)a, index, sub, &size, value);
@@ -197,12 +198,12 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static Error* fgd(SDO* a, short index, short sub, uint data)
+	internal static Error* SdoDownloadUInt32(SDO* a, short index, short sub, uint data)
 	{
 		return SdoWrite(a, index, sub, BitConverter.GetBytes(data));
 	}
 
-	internal static Error* fge(SDO* a, short index, short sub, uint* data)
+	internal static Error* SdoUploadUInt32(SDO* a, short index, short sub, uint* data)
 	{
 		byte[] b;
 		Error* err = SdoRead(a, index, sub, out b);
@@ -213,12 +214,12 @@ internal unsafe partial class Module1
 		return err;
 	}
 
-	internal static Error* fgo(SDO* a, short index, short sub, ushort data)
+	internal static Error* SdoDownloadUInt16(SDO* a, short index, short sub, ushort data)
 	{
 		return SdoWrite(a, index, sub, BitConverter.GetBytes(data));
 	}
 
-	internal static Error* fgp(SDO* a, short index, short sub, ushort* data)
+	internal static Error* SdoUploadUInt16(SDO* a, short index, short sub, ushort* data)
 	{
 		byte[] b;
 		Error* err = SdoRead(a, index, sub, out b);
@@ -229,12 +230,12 @@ internal unsafe partial class Module1
 		return err;
 	}
 
-	internal static Error* fgq(SDO* a, short index, short sub, byte data)
+	internal static Error* SdoDownloadUInt8(SDO* a, short index, short sub, byte data)
 	{
 		return SdoWrite(a, index, sub, new[] { data });
 	}
 
-	internal static Error* fgr(SDO* a, short index, short sub, byte* data)
+	internal static Error* SdoUploadUInt8(SDO* a, short index, short sub, byte* data)
 	{
 		byte[] b;
 		Error* err = SdoRead(a, index, sub, out b);
@@ -245,7 +246,7 @@ internal unsafe partial class Module1
 		return err;
 	}
 
-	internal static Error* gdu(SDO* a, short index, short sub, int size, byte* data)
+	internal static Error* SdoDownloadData(SDO* a, short index, short sub, int size, byte* data)
 	{
 		byte[] b = new byte[size];
 		Marshal.Copy((IntPtr)data, b, 0, size);
@@ -253,7 +254,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>Uploads an object's bytes: size holds the room in data and gets the length copied.</summary>
-	internal static Error* hhy(SDO* a, short index, short sub, int* size, byte* data)
+	internal static Error* SdoUploadData(SDO* a, short index, short sub, int* size, byte* data)
 	{
 		byte[] b;
 		Error* err = SdoRead(a, index, sub, out b);
@@ -269,7 +270,7 @@ internal unsafe partial class Module1
 	internal static Error* CheckProfile(SDO* a, uint profile)
 	{
 		uint type;
-		Error* err = fge(a, 0x1000, 0, &type);
+		Error* err = SdoUploadUInt32(a, 0x1000, 0, &type);
 		return err == null && (type & 0xFFFF) != profile ? Errors.WrongDevice : err;
 	}
 
@@ -287,7 +288,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>A command with no data: 23 stores the configuration of the slave in configuration.</summary>
-	internal static Error* hbz(LSS* a, byte cs)
+	internal static Error* LssCommand(LSS* a, byte cs)
 	{
 		SimNetwork net;
 		Error* err = OnLss(a, out net);
@@ -312,7 +313,7 @@ internal unsafe partial class Module1
 	/// activates a configured node ID); 17 configures the node ID and 19 the bit timing of the one
 	/// slave in configuration; 21 activates the configured bit timing.
 	/// </summary>
-	internal static Error* hci(LSS* a, byte cs, uint value)
+	internal static Error* LssCommand(LSS* a, byte cs, uint value)
 	{
 		SimNetwork net;
 		Error* err = OnLss(a, out net);
@@ -371,8 +372,8 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>Sets the serial number that the next selection (hca) looks for.</summary>
-	internal static Error* hcf(LSS* a, uint serial)
+	/// <summary>Sets the serial number that the next selection (LssSelect) looks for.</summary>
+	internal static Error* LssSetSerialFilter(LSS* a, uint serial)
 	{
 		SimNetwork net;
 		Error* err = OnLss(a, out net);
@@ -387,7 +388,7 @@ internal unsafe partial class Module1
 	/// Switches the slave with the filtered serial number to configuration and inquires its node ID.
 	/// A zero vendor, product or revision range matches any; the simulated devices report zeros.
 	/// </summary>
-	internal static Error* hca(LSS* a, long vendor, long product, long revisionLow, long revisionHigh, byte* nodeID)
+	internal static Error* LssSelect(LSS* a, long vendor, long product, long revisionLow, long revisionHigh, byte* nodeID)
 	{
 		SimNetwork net;
 		Error* err = OnLss(a, out net);
@@ -411,7 +412,7 @@ internal unsafe partial class Module1
 
 	// ---- I/O module attach: a CiA 401 module must answer at the node.
 
-	internal static Error* gwo(IOModule* a, Network* net, short nodeID, IOModuleSettings* settings)
+	internal static Error* IoModuleAttach(IOModule* a, Network* net, short nodeID, IOModuleSettings* settings)
 	{
 		SimIo io = Sim.Get<SimIo>(a);
 		io.net = Sim.Get<SimNetwork>(net);
@@ -420,7 +421,7 @@ internal unsafe partial class Module1
 		Error* err = CheckProfile((SDO*)a, 401);
 		if (err == null)
 		{
-			err = fgr((SDO*)a, 0x6200, 0, &groups);
+			err = SdoUploadUInt8((SDO*)a, 0x6200, 0, &groups);
 		}
 		if (err != null)
 		{

@@ -580,13 +580,13 @@ namespace CML
 			ProfileConfig profile;
 			TrackingWindows windows;
 			MtrInfo motor;
-			Keep(Module1.fex(&pos));
-			Keep(Module1.ffa(&vel));
-			Keep(Module1.ffb(&crnt));
-			Keep(Module1.ffc(&home));
-			Keep(Module1.ffd(&profile));
-			Keep(Module1.fsn(&windows));
-			Keep(Module1.fse(&motor));
+			Keep(Module1.PosLoopConfigInit(&pos));
+			Keep(Module1.VelLoopConfigInit(&vel));
+			Keep(Module1.CrntLoopConfigInit(&crnt));
+			Keep(Module1.HomeConfigInit(&home));
+			Keep(Module1.ProfileConfigInit(&profile));
+			Keep(Module1.TrackingWindowsInit(&windows));
+			Keep(Module1.MtrInfoInit(&motor));
 		}
 
 		private void Keep<T>(T* block) where T : unmanaged

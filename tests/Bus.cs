@@ -33,21 +33,21 @@ namespace CMLCOMLib.Tests
 		public static int U8(AmpObj amp, int index, int sub = 0)
 		{
 			byte v;
-			Check(Module1.fmq(amp.cmlAmp, (short)index, (short)sub, &v));
+			Check(Module1.AmpSdoUpload8(amp.cmlAmp, (short)index, (short)sub, &v));
 			return v;
 		}
 
 		public static int U16(AmpObj amp, int index, int sub = 0)
 		{
 			ushort v;
-			Check(Module1.fmo(amp.cmlAmp, (short)index, (short)sub, &v));
+			Check(Module1.AmpSdoUpload16(amp.cmlAmp, (short)index, (short)sub, &v));
 			return v;
 		}
 
 		public static int I32(AmpObj amp, int index, int sub = 0)
 		{
 			int v;
-			Check(Module1.fmm(amp.cmlAmp, (short)index, (short)sub, &v));
+			Check(Module1.AmpSdoUpload32(amp.cmlAmp, (short)index, (short)sub, &v));
 			return v;
 		}
 
