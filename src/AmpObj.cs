@@ -946,13 +946,13 @@ namespace CMLCOMLib
         }
 
         /// <summary>
-        /// Native cleanup runs only when A_0 is true; a call with false does nothing.
+        /// Native cleanup runs only when disposing is true; a call with false does nothing.
         /// </summary>
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
-                this.ims();
+                this.DeleteAmp();
                 return;
             }
         }
@@ -968,7 +968,7 @@ namespace CMLCOMLib
             return new string(err->text);
         }
 
-        private void ims()
+        private void DeleteAmp()
         {
             unsafe
             {

@@ -33,7 +33,7 @@ namespace CMLCOMLib
             }
         }
 
-        private void ind()
+        private void DeleteModule()
         {
             unsafe
             {
@@ -67,11 +67,11 @@ namespace CMLCOMLib
             }
         }
 
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
-                this.ind();
+                this.DeleteModule();
                 return;
             }
         }

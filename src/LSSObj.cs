@@ -41,7 +41,7 @@ namespace CMLCOMLib
             }
         }
 
-        private void ipk()
+        private void DeleteLss()
         {
             unsafe
             {
@@ -186,11 +186,11 @@ namespace CMLCOMLib
             }
         }
 
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
-                this.ipk();
+                this.DeleteLss();
             }
         }
 

@@ -58,7 +58,7 @@ namespace CMLCOMLib
             }
         }
 
-        private void inj()
+        private void DeleteLinkage()
         {
             unsafe
             {
@@ -105,11 +105,11 @@ namespace CMLCOMLib
             }
         }
 
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
-                this.inj();
+                this.DeleteLinkage();
                 return;
             }
         }

@@ -6,7 +6,7 @@ namespace CMLCOMLib
     {
         public unsafe CML.LinkSettings* cmlSettings;
 
-        private unsafe void ing()
+        private unsafe void DeleteSettings()
         {
             CML.CML.delete(cmlSettings);
             cmlSettings = null;
@@ -35,11 +35,11 @@ namespace CMLCOMLib
             }
         }
 
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
-                this.ing();
+                this.DeleteSettings();
             }
         }
 

@@ -14,22 +14,22 @@ namespace CMLCOMLib
 			cmlPmap24 = CML.CML.Pmap24(objID, sub);
 		}
 
-		private unsafe void imn()
+		private unsafe void DeletePmap()
 		{
 			CML.CML.delete(cmlPmap24);
 		}
 
 		//デストラクタの実体
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{
 					#region メンバ変数の解放
 
-					imn();
+					DeletePmap();
 
 					#endregion
 				}

@@ -18,22 +18,22 @@ namespace CMLCOMLib
 			cmlPmap32 = CML.CML.Pmap32(objID, sub);
 		}
 
-		private unsafe void imm()
+		private unsafe void DeletePmap()
 		{
 			CML.CML.delete(cmlPmap32);
 		}
 
 		//デストラクタの実体
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{
 					#region メンバ変数の解放
 
-					imm();
+					DeletePmap();
 
 					#endregion
 				}

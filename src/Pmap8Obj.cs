@@ -14,22 +14,22 @@ namespace CMLCOMLib
 			cmlPmap8 = CML.CML.Pmap8(objID, sub);
 		}
 
-		private unsafe void imp()
+		private unsafe void DeletePmap()
 		{
 			CML.CML.delete(cmlPmap8);
 		}
 
 		//デストラクタの実体
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{
 					#region メンバ変数の解放
 
-					imp();
+					DeletePmap();
 
 					#endregion
 				}

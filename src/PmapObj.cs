@@ -25,7 +25,7 @@ namespace CMLCOMLib
 			return CML.CML.PmapGet(getPointer());
 		}
 
-		private unsafe void iml()
+		private unsafe void DeleteRedirect()
 		{
 			Module1.delete(PmapRedirect);
 			PmapRedirect = null;
@@ -35,7 +35,7 @@ namespace CMLCOMLib
 		{
 			if (disposing)
 			{
-				iml();
+				DeleteRedirect();
 			}
 		}
 

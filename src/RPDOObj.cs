@@ -120,7 +120,7 @@ namespace CMLCOMLib
 			}
 		}
 
-		private unsafe void imr()
+		private unsafe void DeleteRpdo()
 		{
 			CML.CML.delete(cmlRPDO);
 			cmlRPDO = null;
@@ -130,7 +130,7 @@ namespace CMLCOMLib
 		{
 			if (disposing)
 			{
-				imr();
+				DeleteRpdo();
 			}
 		}
 

@@ -122,7 +122,7 @@ namespace CMLCOMLib
 			while (repeat);
 		}
 
-		private unsafe void imh()
+		private unsafe void DeleteWaiter()
 		{
 			Module1.DeleteAmpEventWaiter((AmpEventWaiter*)waiter);
 			waiter = null;
@@ -132,7 +132,7 @@ namespace CMLCOMLib
 		{
 			if (disposing)
 			{
-				imh();
+				DeleteWaiter();
 			}
 		}
 
