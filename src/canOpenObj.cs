@@ -20,26 +20,20 @@ namespace CMLCOMLib
 		/// </summary>
 		private unsafe CanInterface* OpenCanCard(int bitRate)
 		{
-			CanInterface* ptr = (CanInterface*)OpenElrivo(bitRate);
-			CanInterface* result;
-			if (ptr == null)
+			CanInterface* card = OpenElrivo(bitRate);
+			if (card == null)
 			{
-				ptr = (CanInterface*)OpenKvaser(bitRate);
-				if (ptr == null)
-				{
-					ptr = (CanInterface*)OpenIxxatV3(bitRate);
-					result = (ptr == null ? ((CanInterface*)OpenIxxat(bitRate)) : ptr);
-				}
-				else
-				{
-					result = ptr;
-				}
+				card = OpenKvaser(bitRate);
 			}
-			else
+			if (card == null)
 			{
-				result = ptr;
+				card = OpenIxxatV3(bitRate);
 			}
-			return result;
+			if (card == null)
+			{
+				card = OpenIxxat(bitRate);
+			}
+			return card;
 		}
 
 		private unsafe CanInterface* OpenElrivo(int bitRate)

@@ -42,16 +42,7 @@ namespace CMLCOMLib
 		public void Start([MarshalAs(UnmanagedType.U1)] bool repeats, int timeout)
 		{
 			to = timeout;
-			bool flag;
-			if (!repeats)
-			{
-				flag = false;
-			}
-			else
-			{
-				flag = true;
-			}
-			repeat = flag;
+			repeat = repeats;
 			evtThread = new Thread(run);
 			evtThread.Start();
 		}
