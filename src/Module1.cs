@@ -423,22 +423,22 @@ internal unsafe partial class Module1
 
 	internal unsafe static void EventAnyDestroy(CML.EventAny* a)
 	{
-		gtc((CML.Event*)a);
+		EventDestroy((CML.Event*)a);
 	}
 
 	internal unsafe static void EventAnyClearDestroy(CML.EventAnyClear* a)
 	{
-		gtc((CML.Event*)a);
+		EventDestroy((CML.Event*)a);
 	}
 
 	internal unsafe static void EventAllDestroy(CML.EventAll* a)
 	{
-		gtc((CML.Event*)a);
+		EventDestroy((CML.Event*)a);
 	}
 
 	internal unsafe static void EventNoneDestroy(CML.EventNone* a)
 	{
-		gtc((CML.Event*)a);
+		EventDestroy((CML.Event*)a);
 	}
 
 	internal unsafe static void FirmwareReportAddress(CML.Firmware* a, uint addr)
@@ -457,7 +457,7 @@ internal unsafe partial class Module1
 	{
 		// The profile is configured first and the move starts only if that succeeded. The first
 		// error is returned, and null means both steps worked.
-		CML.Error* result = fcx(a, cfg);
+		CML.Error* result = SetupMove(a, cfg);
 		if (result == null)
 		{
 			result = StartMove(a, relative);
@@ -467,7 +467,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static CML.Error* DoMove(CML.Amp* a, CML.ProfileConfigScurve* cfg, [MarshalAs(UnmanagedType.U1)] bool relative)
 	{
-		CML.Error* result = fcx(a, cfg);
+		CML.Error* result = SetupMove(a, cfg);
 		if (result == null)
 		{
 			result = StartMove(a, relative);
@@ -478,7 +478,7 @@ internal unsafe partial class Module1
 	internal unsafe static CML.Error* DoMove(CML.Amp* a, CML.ProfileConfigVel* cfg)
 	{
 		// Velocity moves always start with relative set to false.
-		CML.Error* result = fcx(a, cfg);
+		CML.Error* result = SetupMove(a, cfg);
 		if (result == null)
 		{
 			result = StartMove(a, false);
@@ -647,7 +647,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static CML.Error* FirmwareSendCommand(FirmwareUpdater* a, ushort cmd, float timeout)
 	{
-		return fgk(a, cmd, 0, 0L, timeout);
+		return FirmwareSendCommand(a, cmd, 0, 0L, timeout);
 	}
 
 	internal unsafe static CML.Error* SdoDownloadInt16(CML.SDO* a, short index, short sub, short data)
@@ -1022,14 +1022,14 @@ internal unsafe partial class Module1
 	internal unsafe static CML.MutexLocker* MutexLockerCreate(CML.MutexLocker* a, CML.Mutex* m)
 	{
 		*(CML.Mutex**)a = m;
-		hla(m);
+		MutexLock(m);
 		return a;
 	}
 
 	internal unsafe static void MutexLockerInit(CML.MutexLocker* a, CML.Mutex* m)
 	{
 		*(CML.Mutex**)a = m;
-		hla(m);
+		MutexLock(m);
 	}
 
 	internal unsafe static void MutexLockerDestroy(CML.MutexLocker* a)
@@ -1039,7 +1039,7 @@ internal unsafe partial class Module1
 		CML.Mutex* mutex = *(CML.Mutex**)a;
 		if (mutex != null)
 		{
-			hlb(mutex);
+			MutexUnlock(mutex);
 		}
 		*(CML.Mutex**)a = null;
 	}
@@ -1049,7 +1049,7 @@ internal unsafe partial class Module1
 		CML.Mutex* mutex = *(CML.Mutex**)a;
 		if (mutex != null)
 		{
-			hlb(mutex);
+			MutexUnlock(mutex);
 		}
 		*(CML.Mutex**)a = null;
 	}
@@ -1092,7 +1092,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static void AmpDestroy(CML.Amp* a)
 	{
-		frp(a);
+		AmpDestruct(a);
 	}
 
 	internal unsafe static CML.Error* GetEncoderErrorConfig(CML.Amp* a, CML.EncoderErrorConfig* cfg)
@@ -1104,7 +1104,7 @@ internal unsafe partial class Module1
 	{
 		// When the firmware lacks gain scheduling, this returns null (success) without writing,
 		// and cfg is left unchanged.
-		if (fvk(a, CML.AMP_FEATURE.AMP_FEATURE_GAIN_SCHEDULING) == 0)
+		if (IsFeatureSupported(a, CML.AMP_FEATURE.AMP_FEATURE_GAIN_SCHEDULING) == 0)
 		{
 			return null;
 		}
@@ -1115,7 +1115,7 @@ internal unsafe partial class Module1
 	{
 		// When the firmware lacks gain scheduling, this returns null and cfg is not filled in.
 		// Callers cannot tell this from a successful read.
-		if (fvk(a, CML.AMP_FEATURE.AMP_FEATURE_GAIN_SCHEDULING) == 0)
+		if (IsFeatureSupported(a, CML.AMP_FEATURE.AMP_FEATURE_GAIN_SCHEDULING) == 0)
 		{
 			return null;
 		}
@@ -1153,7 +1153,7 @@ internal unsafe partial class Module1
 	{
 		// The configuration is written first. The store command goes to object 4112, subindex 1,
 		// only if that write worked, so a failed write is never saved.
-		CML.Error* result = fus(a, cfg);
+		CML.Error* result = SetAmpConfig(a, cfg);
 		if (result == null)
 		{
 			result = AmpSdoDownload32(a, 4112, 1, 1702257011);
@@ -1566,7 +1566,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static CML.CanOpenNodeInfo* CanOpenGetNodeInfo(CML.CanOpen* a, CML.Node* n)
 	{
-		return (CML.CanOpenNodeInfo*)hcl(n);
+		return (CML.CanOpenNodeInfo*)NodeGetNetworkInfo(n);
 	}
 
 	internal unsafe static int ReceiverNewFrame(CML.Receiver* a, CML.CanFrame* frame)
@@ -1621,66 +1621,66 @@ internal unsafe partial class Module1
 	internal unsafe static CML.Error* GetInputBitCount(CML.IOModule* a, ushort* ct)
 	{
 		*(short*)ct = 0;
-		return gka(a, 24608, ct);
+		return IoModuleGetBitCount(a, 24608, ct);
 	}
 
 	internal unsafe static CML.Error* GetInputFlag6030(CML.IOModule* a, ushort id, bool* value)
 	{
-		CML.Error* result = gjy(a, 24624, id, value);
+		CML.Error* result = IoModuleGetFlag(a, 24624, id, value);
 		return result;
 	}
 
 	internal unsafe static CML.Error* GetInputFlag6038(CML.IOModule* a, ushort id, bool* value)
 	{
-		CML.Error* result = gjy(a, 24632, id, value);
+		CML.Error* result = IoModuleGetFlag(a, 24632, id, value);
 		return result;
 	}
 
 	internal unsafe static CML.Error* GetInputFlag6050(CML.IOModule* a, ushort id, bool* value)
 	{
-		CML.Error* result = gjy(a, 24656, id, value);
+		CML.Error* result = IoModuleGetFlag(a, 24656, id, value);
 		return result;
 	}
 
 	internal unsafe static CML.Error* GetInputFlag6060(CML.IOModule* a, ushort id, bool* value)
 	{
-		CML.Error* result = gjy(a, 24672, id, value);
+		CML.Error* result = IoModuleGetFlag(a, 24672, id, value);
 		return result;
 	}
 
 	internal unsafe static CML.Error* GetInputFlag6070(CML.IOModule* a, ushort id, bool* value)
 	{
-		CML.Error* result = gjy(a, 24688, id, value);
+		CML.Error* result = IoModuleGetFlag(a, 24688, id, value);
 		return result;
 	}
 
 	internal unsafe static CML.Error* GetOutputBitCount(CML.IOModule* a, ushort* ct)
 	{
 		*(short*)ct = 0;
-		return gka(a, 25120, ct);
+		return IoModuleGetBitCount(a, 25120, ct);
 	}
 
 	internal unsafe static CML.Error* GetOutputFlag6240(CML.IOModule* a, ushort id, bool* value)
 	{
-		CML.Error* result = gjy(a, 25152, id, value);
+		CML.Error* result = IoModuleGetFlag(a, 25152, id, value);
 		return result;
 	}
 
 	internal unsafe static CML.Error* GetOutputFlag6270(CML.IOModule* a, ushort id, bool* value)
 	{
-		CML.Error* result = gjy(a, 25200, id, value);
+		CML.Error* result = IoModuleGetFlag(a, 25200, id, value);
 		return result;
 	}
 
 	internal unsafe static CML.Error* GetOutputFlag6250(CML.IOModule* a, ushort id, bool* value)
 	{
-		CML.Error* result = gjy(a, 25168, id, value);
+		CML.Error* result = IoModuleGetFlag(a, 25168, id, value);
 		return result;
 	}
 
 	internal unsafe static CML.Error* GetOutputFlag6260(CML.IOModule* a, ushort id, bool* value)
 	{
-		CML.Error* result = gjy(a, 25184, id, value);
+		CML.Error* result = IoModuleGetFlag(a, 25184, id, value);
 		return result;
 	}
 
@@ -1707,17 +1707,17 @@ internal unsafe partial class Module1
 
 	internal unsafe static void BwrDestroy(CML.BWR* a)
 	{
-		gnm((CML.EcatDgram*)a);
+		EcatDgramDestroy((CML.EcatDgram*)a);
 	}
 
 	internal unsafe static void AprdDestroy(CML.APRD* a)
 	{
-		gnm((CML.EcatDgram*)a);
+		EcatDgramDestroy((CML.EcatDgram*)a);
 	}
 
 	internal unsafe static void ApwrDestroy(CML.APWR* a)
 	{
-		gnm((CML.EcatDgram*)a);
+		EcatDgramDestroy((CML.EcatDgram*)a);
 	}
 
 	internal unsafe static CML.MutexLocker* MutexLockerCreate(CML.MutexLocker* a)
@@ -1739,38 +1739,38 @@ internal unsafe partial class Module1
 
 	internal unsafe static void TpdoListDestroy(CML.TPDO_List* a)
 	{
-		gpa((CML.PDO_List*)a);
+		PdoListDestroy((CML.PDO_List*)a);
 	}
 
 	internal unsafe static CML.Error* RpdoListInit(CML.RPDO_List* a, CML.Node* node)
 	{
-		CML.Error* result = gow((CML.PDO_List*)a, node);
+		CML.Error* result = PdoListInit((CML.PDO_List*)a, node);
 		return result;
 	}
 
 	internal unsafe static void RpdoListDestroy(CML.RPDO_List* a)
 	{
-		gpa((CML.PDO_List*)a);
+		PdoListDestroy((CML.PDO_List*)a);
 	}
 
 	internal unsafe static void EcatCycleThreadDestroy(CML.EtherCAT.EcatCycleThread* a)
 	{
-		hkp((CML.Thread*)a);
+		ThreadDestroy((CML.Thread*)a);
 	}
 
 	internal unsafe static void EcatReadThreadDestroy(CML.EtherCAT.EcatReadThread* a)
 	{
-		hkp((CML.Thread*)a);
+		ThreadDestroy((CML.Thread*)a);
 	}
 
 	internal unsafe static CML.EtherCatNodeInfo* EtherCatGetNodeInfo(CML.EtherCAT* a, CML.Node* n)
 	{
-		return (CML.EtherCatNodeInfo*)hcl(n);
+		return (CML.EtherCatNodeInfo*)NodeGetNetworkInfo(n);
 	}
 
 	internal unsafe static CML.Error* EtherCatOpen(CML.EtherCAT* a, CML.EtherCatHardware* hw, CML.EtherCatSettings* settings)
 	{
-		CML.Error* result = gqj(a, hw, hw, settings);
+		CML.Error* result = EtherCatOpen(a, hw, hw, settings);
 		return result;
 	}
 
@@ -1804,27 +1804,27 @@ internal unsafe partial class Module1
 
 	internal unsafe static CML.Error* EtherCatPreOpNode(CML.EtherCAT* a, CML.Node* n)
 	{
-		// The state codes passed to grp follow the ConvertEcatState table: 2 is pre-op, 1 is reset
+		// The state codes passed to EtherCatSetNodeState follow the ConvertEcatState table: 2 is pre-op, 1 is reset
 		// (stopped), 8 is operational and 3 is bootstrap.
-		CML.Error* result = grp(a, n, 2);
+		CML.Error* result = EtherCatSetNodeState(a, n, 2);
 		return result;
 	}
 
 	internal unsafe static CML.Error* EtherCatResetNode(CML.EtherCAT* a, CML.Node* n)
 	{
-		CML.Error* result = grp(a, n, 1);
+		CML.Error* result = EtherCatSetNodeState(a, n, 1);
 		return result;
 	}
 
 	internal unsafe static CML.Error* EtherCatStartNode(CML.EtherCAT* a, CML.Node* n)
 	{
-		CML.Error* result = grp(a, n, 8);
+		CML.Error* result = EtherCatSetNodeState(a, n, 8);
 		return result;
 	}
 
 	internal unsafe static CML.Error* EtherCatBootNode(CML.EtherCAT* a, CML.Node* n)
 	{
-		CML.Error* result = grp(a, n, 3);
+		CML.Error* result = EtherCatSetNodeState(a, n, 3);
 		return result;
 	}
 
@@ -1954,7 +1954,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static void LinkageStateEventDestroy(CML.Linkage.StateEvent* a)
 	{
-		gtc((CML.Event*)a);
+		EventDestroy((CML.Event*)a);
 	}
 
 	internal unsafe static CML.Error* LinkageRefresh(CML.Linkage* a)
@@ -2009,10 +2009,10 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool ArcSegLimitStep(CML.ArcSeg* a, double* t)
 	{
-		// One step may advance t by at most 0.01. For example, if t is 0.30 and hfd moves it to
+		// One step may advance t by at most 0.01. For example, if t is 0.30 and PathElementStep moves it to
 		// 0.35, t is cut back to 0.31 and false is returned so the caller keeps stepping.
 		double num = *t;
-		bool result = hfd((CML.PathElement*)a, t);
+		bool result = PathElementStep((CML.PathElement*)a, t);
 		if (*t - num > 0.01)
 		{
 			*t = num + 0.01;
@@ -2049,8 +2049,8 @@ internal unsafe partial class Module1
 
 	internal unsafe static void* WinThreadDataDelete(WinThreadData* a, uint flags)
 	{
-		hkn(a);
-		// Bit 0 of flags asks for the memory to be freed as well. hkn always runs first, so the
+		WinThreadDataDestroy(a);
+		// Bit 0 of flags asks for the memory to be freed as well. WinThreadDataDestroy always runs first, so the
 		// object is torn down even when it is not freed.
 		if ((flags & 1u) != 0u)
 		{
@@ -2072,7 +2072,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static int BytesToInt32(byte* b)
 	{
-		return (int)hly(b);
+		return (int)BytesToUInt32(b);
 	}
 
 	internal unsafe static CML.Error* MoveAbs(CML.Amp* a, double pos)
@@ -2105,7 +2105,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static void EventNotDestroy(CMLCOMLib.EventNOT* a)
 	{
-		gtc((CML.Event*)a);
+		EventDestroy((CML.Event*)a);
 	}
 
 	internal unsafe static void DeleteIoEventWaiter(CMLCOMLib.IOEventWaiter* a)
@@ -2176,7 +2176,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static void ChainEventDestroy(CMLCOMLib.ChainEvent* a)
 	{
-		gtc((CML.Event*)a);
+		EventDestroy((CML.Event*)a);
 	}
 
 	internal unsafe static int AmpLinkTrajectoryGetDimension(CMLCOMLib.ampLinkTrajectory* a)
@@ -2186,29 +2186,29 @@ internal unsafe partial class Module1
 
 	internal unsafe static std.kg* DoubleQueueCopy(std.kg* a, std.kg* other)
 	{
-		hpm((std.kj*)a, (std.kj*)other);
+		DoubleDequeCopy((std.kj*)a, (std.kj*)other);
 		return a;
 	}
 
 	internal unsafe static std.kf* IntQueueCopy(std.kf* a, std.kf* other)
 	{
-		how((std.kh*)a, (std.kh*)other);
+		IntDequeCopy((std.kh*)a, (std.kh*)other);
 		return a;
 	}
 
 	internal unsafe static void IntQueuePop(std.kf* a)
 	{
-		hpv((std.kh*)a);
+		IntDequePopFront((std.kh*)a);
 	}
 
 	internal unsafe static void IntQueuePush(std.kf* a, int* _Val)
 	{
-		hpu((std.kh*)a, _Val);
+		IntDequePushBack((std.kh*)a, _Val);
 	}
 
 	internal unsafe static int* IntQueueFront(std.kf* a)
 	{
-		return hpw((std.kh*)a);
+		return IntDequeFront((std.kh*)a);
 	}
 
 	internal unsafe static std.kg* QueueVectorAt(std.ki* a, ulong _Pos)
@@ -2220,27 +2220,27 @@ internal unsafe partial class Module1
 
 	internal unsafe static void QueueVectorPushBack(std.ki* a, std.kg* _Val)
 	{
-		hpc(a, _Val);
+		DoubleQueueVectorPushBack(a, _Val);
 	}
 
 	internal unsafe static void QueueVectorClear(std.ki* a)
 	{
-		hqg(a);
+		DoubleQueueVectorClear(a);
 	}
 
 	internal unsafe static void DoubleQueuePop(std.kg* a)
 	{
-		hql((std.kj*)a);
+		DoubleDequePopFront((std.kj*)a);
 	}
 
 	internal unsafe static void DoubleQueuePush(std.kg* a, double* _Val)
 	{
-		hqk((std.kj*)a, _Val);
+		DoubleDequePushBack((std.kj*)a, _Val);
 	}
 
 	internal unsafe static double* DoubleQueueFront(std.kg* a)
 	{
-		return hqm((std.kj*)a);
+		return DoubleDequeFront((std.kj*)a);
 	}
 
 	internal unsafe static std.km* DoubleDequeGetAllocator(std.kl* a)
@@ -2296,7 +2296,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static void QueueVectorDestroyRange(std.ki* a, std.kg* _First, std.kg* _Last)
 	{
-		huf(_First, _Last, (std.kq*)a);
+		DestroyDoubleQueueRange(_First, _Last, (std.kq*)a);
 	}
 
 	internal unsafe static void IntDequeIteratorDestroy(std.kt* a)
@@ -2322,7 +2322,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static double* DoubleDequeIteratorDeref(std.ku* a)
 	{
-		return hsl((std.kw*)a);
+		return DoubleDequeConstIteratorDeref((std.kw*)a);
 	}
 
 	internal unsafe static void DoubleDequeOrphanAll(std.kl* a)
@@ -2345,7 +2345,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static int* IntDequeIteratorDeref(std.kt* a)
 	{
-		return hsr((std.kv*)a);
+		return IntDequeConstIteratorDeref((std.kv*)a);
 	}
 
 	internal unsafe static void IntDequeOrphanAll(std.kn* a)
@@ -2374,7 +2374,7 @@ internal unsafe partial class Module1
 		{
 			return (int*)((num != 0uL) ? @new(num) : null);
 		}
-		return (int*)hwl(num);
+		return (int*)AllocateLarge(num);
 	}
 
 	internal unsafe static std.kq* QueueVectorValGetAllocator(std.lb* a)
@@ -2405,7 +2405,7 @@ internal unsafe partial class Module1
 		{
 			return (double*)((num != 0uL) ? @new(num) : null);
 		}
-		return (double*)hwl(num);
+		return (double*)AllocateLarge(num);
 	}
 
 	internal unsafe static double** DoublePtrAllocate(std.ky* a, ulong _Count)
@@ -2419,7 +2419,7 @@ internal unsafe partial class Module1
 		{
 			return (double**)((num != 0uL) ? @new(num) : null);
 		}
-		return (double**)hwl(num);
+		return (double**)AllocateLarge(num);
 	}
 
 	internal unsafe static std.le* DoubleDequeGetData(std.kl* a)
@@ -2448,7 +2448,7 @@ internal unsafe partial class Module1
 		{
 			return (int**)((num != 0uL) ? @new(num) : null);
 		}
-		return (int**)hwl(num);
+		return (int**)AllocateLarge(num);
 	}
 
 	internal unsafe static std.lf* IntDequeGetData(std.kn* a)
@@ -2498,7 +2498,7 @@ internal unsafe partial class Module1
 		{
 			return (std._Container_proxy*)((num != 0uL) ? @new(num) : null);
 		}
-		return (std._Container_proxy*)hwl(num);
+		return (std._Container_proxy*)AllocateLarge(num);
 	}
 
 	internal unsafe static std.le* DoubleDequeValGetData(std.kx* a)
@@ -2594,7 +2594,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static void ConstructDoubleQueueByMove(std.kq* allocator, std.kg* _Ptr, std.kg* a)
 	{
-		irv((std.kj*)_Ptr, (std.kj*)a);
+		DoubleDequeMove((std.kj*)_Ptr, (std.kj*)a);
 	}
 
 	internal unsafe static std.kj* ForwardDoubleDeque(std.kj* _Val)
@@ -2752,8 +2752,8 @@ internal unsafe partial class Module1
 
 	internal unsafe static void* AllocateBytesAligned(ulong _Bytes)
 	{
-		// Sizes of 4096 bytes or more go to hwl. Zero bytes returns null without allocating.
-		return (void*)((_Bytes < 4096uL) ? ((_Bytes != 0uL) ? @new(_Bytes) : null) : hwl(_Bytes));
+		// Sizes of 4096 bytes or more go to AllocateLarge. Zero bytes returns null without allocating.
+		return (void*)((_Bytes < 4096uL) ? ((_Bytes != 0uL) ? @new(_Bytes) : null) : AllocateLarge(_Bytes));
 	}
 
 	internal unsafe static long DoublePtrDistance(double*** _First, double*** _Last)
@@ -2797,7 +2797,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static std.kg* DoubleQueueMoveAssign(std.kg* a, std.kg* other)
 	{
-		irv((std.kj*)a, (std.kj*)other);
+		DoubleDequeMove((std.kj*)a, (std.kj*)other);
 		return a;
 	}
 
@@ -2808,12 +2808,12 @@ internal unsafe partial class Module1
 
 	internal unsafe static void QueueVectorUninitMove(std.ki* a, std.kg* _First, std.kg* _Last, std.kg* _Dest)
 	{
-		hxa(_First, _Last, _Dest, (std.kq*)a);
+		UninitMoveDoubleQueues(_First, _Last, _Dest, (std.kq*)a);
 	}
 
 	internal unsafe static std.kg* QueueVectorUninitCopy(std.ki* a, std.kg* _First, std.kg* _Last, std.kg* _Dest)
 	{
-		return hwu(_First, _Last, _Dest, (std.kq*)a);
+		return UninitCopyDoubleQueues(_First, _Last, _Dest, (std.kq*)a);
 	}
 
 	internal unsafe static ulong QueueVectorMaxSize(std.ki* a)
@@ -2834,7 +2834,7 @@ internal unsafe partial class Module1
 		{
 			return (std.kg*)((num != 0uL) ? @new(num) : null);
 		}
-		return (std.kg*)hwl(num);
+		return (std.kg*)AllocateLarge(num);
 	}
 
 	internal unsafe static std.kq* QueueAllocatorSelect(std.kq* a)
@@ -2859,7 +2859,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static void QueueVectorUninitMoveTagged(std.ki* a, std.kg* _First, std.kg* _Last, std.kg* _Dest, std.jl tag)
 	{
-		hxa(_First, _Last, _Dest, (std.kq*)a);
+		UninitMoveDoubleQueues(_First, _Last, _Dest, (std.kq*)a);
 	}
 
 	internal unsafe static std.kq* QueueVectorValGetAllocatorConst(std.lb* a)
@@ -3251,9 +3251,9 @@ internal unsafe partial class Module1
 	[SecuritySafeCritical]
 	internal unsafe static void InitializeDefaultAppDomain(h.LanguageSupport* a)
 	{
-		// The message is set before hzv runs so that a failure there reports this stage.
+		// The message is set before DoInitializeDefaultAppDomain runs so that a failure there reports this stage.
 		SetHandleString((lx*)a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		hzv();
+		DoInitializeDefaultAppDomain();
 	}
 
 	[DebuggerStepThrough]
@@ -3274,16 +3274,16 @@ internal unsafe partial class Module1
 	[SecurityCritical]
 	internal unsafe static int UninitializeNative(void* cookie)
 	{
-		// Per-process exit callbacks run before the flags are cleared. _cexit runs only when euw
+		// Per-process exit callbacks run before the flags are cleared. _cexit runs only when startedNativeRuntime
 		// shows that this code started the native runtime, and the startup state goes back to
 		// uninitialized so a later load can start it again.
 		_exit_callback();
 		eut = false;
-		if (euw)
+		if (startedNativeRuntime)
 		{
 			_cexit();
 			__scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
-			euw = false;
+			startedNativeRuntime = false;
 		}
 		euz = false;
 		return 0;
@@ -3299,13 +3299,13 @@ internal unsafe partial class Module1
 		// nothing to undo.
 		if (domainInitialized != 0 && Interlocked.Exchange(ref uninitialized, 1) == 0)
 		{
-			// euu counts the domains that have started this module. Only the domain that brings it
-			// to zero runs iam, so process-wide native state lasts until the last domain goes.
-			bool lastDomain = Interlocked.Decrement(ref euu) == 0;
+			// startedDomainCount counts the domains that have started this module. Only the domain that brings it
+			// to zero runs UninitializeProcessNative, so process-wide native state lasts until the last domain goes.
+			bool lastDomain = Interlocked.Decrement(ref startedDomainCount) == 0;
 			RunAppExitCallback();
 			if (lastDomain)
 			{
-				iam();
+				UninitializeProcessNative();
 			}
 		}
 	}
@@ -3319,11 +3319,11 @@ internal unsafe partial class Module1
 		// raises is wrapped with the original one, so neither error is lost.
 		try
 		{
-			bool lastDomain = Interlocked.Decrement(ref euu) == 0;
+			bool lastDomain = Interlocked.Decrement(ref startedDomainCount) == 0;
 			RunAppExitCallback();
 			if (lastDomain)
 			{
-				iam();
+				UninitializeProcessNative();
 			}
 		}
 		catch (Exception nestedException)
@@ -3364,17 +3364,17 @@ internal unsafe partial class Module1
 			// with the most recent stage's text.
 			SetHandleString((lx*)a, "The C++ module failed to load.\n");
 			// The increment sits in a finally block of a constrained region, so a thread abort
-			// cannot land between raising euu and setting flag.
+			// cannot land between raising startedDomainCount and setting flag.
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
 			}
 			finally
 			{
-				Interlocked.Increment(ref euu);
+				Interlocked.Increment(ref startedDomainCount);
 				flag = true;
 			}
-			iaj(a);
+			LanguageSupportInitializeStages(a);
 		}
 		catch (Exception innerException)
 		{
@@ -3460,10 +3460,10 @@ internal unsafe partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void SetLockObject(object value)
 	{
-		// The stored handle is cleared before iay stores the new object, so a failed store leaves
+		// The stored handle is cleared before StoreLockObject stores the new object, so a failed store leaves
 		// no handle pointing to a stale object.
 		lockHandle = null;
-		iay(value);
+		StoreLockObject(value);
 	}
 
 	[SecurityCritical]
@@ -3472,7 +3472,7 @@ internal unsafe partial class Module1
 	internal static bool IsLockInitialized()
 	{
 		int num;
-		if (iaz() == null)
+		if (GetLockObject() == null)
 		{
 			num = 0;
 		}
@@ -3501,12 +3501,12 @@ internal unsafe partial class Module1
 	[SecurityCritical]
 	internal static void RemoveLockRef()
 	{
-		// The lock object is released by iba only when the last reference goes. An extra call
+		// The lock object is released by ReleaseLockObject only when the last reference goes. An extra call
 		// drives the count below zero and the object is never released.
 		lockCount--;
 		if (lockCount == 0)
 		{
-			iba();
+			ReleaseLockObject();
 		}
 	}
 
@@ -3514,14 +3514,14 @@ internal unsafe partial class Module1
 	[DebuggerStepThrough]
 	internal static void EnterLock()
 	{
-		Monitor.Enter(iaz());
+		Monitor.Enter(GetLockObject());
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static void ExitLock()
 	{
-		Monitor.Exit(iaz());
+		Monitor.Exit(GetLockObject());
 	}
 
 	[DebuggerStepThrough]
@@ -3583,9 +3583,9 @@ internal unsafe partial class Module1
 			// stored below. The begin pointer is kept encoded and must be passed through
 			// DecodePointer before use. begin equals end, so the list starts empty.
 			IntPtr intPtr = Marshal.AllocHGlobal(256);
-			ewv = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-			ewz = ewv;
-			eww = 32uL;
+			__onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size_m = 32uL;
 			result = 1;
 		}
 		return result;

@@ -8,47 +8,47 @@ internal unsafe partial class Module1
 {
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void* hwl(ulong p0);
+	internal static extern void* AllocateLarge(ulong p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void gtc(CML.Event* p0);
+	internal static extern void EventDestroy(CML.Event* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern CML.Error* grp(CML.EtherCAT* p0, CML.Node* p1, int p2);
+	internal static extern CML.Error* EtherCatSetNodeState(CML.EtherCAT* p0, CML.Node* p1, int p2);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern object iaz();
+	internal static extern object GetLockObject();
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void gnm(CML.EcatDgram* p0);
+	internal static extern void EcatDgramDestroy(CML.EcatDgram* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern CML.Error* fcx(CML.Amp* p0, CML.ProfileConfigTrap* p1);
+	internal static extern CML.Error* SetupMove(CML.Amp* p0, CML.ProfileConfigTrap* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern CML.Error* fcx(CML.Amp* p0, CML.ProfileConfigScurve* p1);
+	internal static extern CML.Error* SetupMove(CML.Amp* p0, CML.ProfileConfigScurve* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern CML.Error* fcx(CML.Amp* p0, CML.ProfileConfigVel* p1);
+	internal static extern CML.Error* SetupMove(CML.Amp* p0, CML.ProfileConfigVel* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void irv(std.kj* p0, std.kj* p1);
+	internal static extern void DoubleDequeMove(std.kj* p0, std.kj* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void iam();
+	internal static extern void UninitializeProcessNative();
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void hxa(std.kg* p0, std.kg* p1, std.kg* p2, std.kq* p3);
+	internal static extern void UninitMoveDoubleQueues(std.kg* p0, std.kg* p1, std.kg* p2, std.kq* p3);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
@@ -56,51 +56,51 @@ internal unsafe partial class Module1
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void hla(CML.Mutex* p0);
+	internal static extern void MutexLock(CML.Mutex* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void hlb(CML.Mutex* p0);
+	internal static extern void MutexUnlock(CML.Mutex* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void hkp(CML.Thread* p0);
+	internal static extern void ThreadDestroy(CML.Thread* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void* hcl(CML.Node* p0);
+	internal static extern void* NodeGetNetworkInfo(CML.Node* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void gpa(CML.PDO_List* p0);
+	internal static extern void PdoListDestroy(CML.PDO_List* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern CML.Error* gjy(CML.IOModule* p0, ushort p1, ushort p2, bool* p3);
+	internal static extern CML.Error* IoModuleGetFlag(CML.IOModule* p0, ushort p1, ushort p2, bool* p3);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern CML.Error* gka(CML.IOModule* p0, ushort p1, ushort* p2);
+	internal static extern CML.Error* IoModuleGetBitCount(CML.IOModule* p0, ushort p1, ushort* p2);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern int fvk(CML.Amp* p0, CML.AMP_FEATURE p1);
+	internal static extern int IsFeatureSupported(CML.Amp* p0, CML.AMP_FEATURE p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void iba();
+	internal static extern void ReleaseLockObject();
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void iay(object p0);
+	internal static extern void StoreLockObject(object p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void iaj(h.LanguageSupport* p0);
+	internal static extern void LanguageSupportInitializeStages(h.LanguageSupport* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void hzv();
+	internal static extern void DoInitializeDefaultAppDomain();
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
@@ -114,72 +114,72 @@ internal unsafe partial class Module1
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern std.kg* hwu(std.kg* p0, std.kg* p1, std.kg* p2, std.kq* p3);
+	internal static extern std.kg* UninitCopyDoubleQueues(std.kg* p0, std.kg* p1, std.kg* p2, std.kq* p3);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void huf(std.kg* p0, std.kg* p1, std.kq* p2);
+	internal static extern void DestroyDoubleQueueRange(std.kg* p0, std.kg* p1, std.kq* p2);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern int* hsr(std.kv* p0);
+	internal static extern int* IntDequeConstIteratorDeref(std.kv* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern double* hsl(std.kw* p0);
+	internal static extern double* DoubleDequeConstIteratorDeref(std.kw* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern double* hqm(std.kj* p0);
+	internal static extern double* DoubleDequeFront(std.kj* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void hql(std.kj* p0);
+	internal static extern void DoubleDequePopFront(std.kj* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void hqk(std.kj* p0, double* p1);
+	internal static extern void DoubleDequePushBack(std.kj* p0, double* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void hqg(std.ki* p0);
+	internal static extern void DoubleQueueVectorClear(std.ki* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern int* hpw(std.kh* p0);
+	internal static extern int* IntDequeFront(std.kh* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void hpv(std.kh* p0);
+	internal static extern void IntDequePopFront(std.kh* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void hpu(std.kh* p0, int* p1);
+	internal static extern void IntDequePushBack(std.kh* p0, int* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void hpm(std.kj* p0, std.kj* p1);
+	internal static extern void DoubleDequeCopy(std.kj* p0, std.kj* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void hpc(std.ki* p0, std.kg* p1);
+	internal static extern void DoubleQueueVectorPushBack(std.ki* p0, std.kg* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void how(std.kh* p0, std.kh* p1);
+	internal static extern void IntDequeCopy(std.kh* p0, std.kh* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern uint hly(byte* p0);
+	internal static extern uint BytesToUInt32(byte* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void hkn(WinThreadData* p0);
+	internal static extern void WinThreadDataDestroy(WinThreadData* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static extern bool hfd(CML.PathElement* p0, double* p1);
+	internal static extern bool PathElementStep(CML.PathElement* p0, double* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
@@ -187,21 +187,21 @@ internal unsafe partial class Module1
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern CML.Error* gqj(CML.EtherCAT* p0, CML.EtherCatHardware* p1, CML.EtherCatHardware* p2, CML.EtherCatSettings* p3);
+	internal static extern CML.Error* EtherCatOpen(CML.EtherCAT* p0, CML.EtherCatHardware* p1, CML.EtherCatHardware* p2, CML.EtherCatSettings* p3);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern CML.Error* gow(CML.PDO_List* p0, CML.Node* p1);
+	internal static extern CML.Error* PdoListInit(CML.PDO_List* p0, CML.Node* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern CML.Error* fus(CML.Amp* p0, CML.AmpConfig* p1);
+	internal static extern CML.Error* SetAmpConfig(CML.Amp* p0, CML.AmpConfig* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void frp(CML.Amp* p0);
+	internal static extern void AmpDestruct(CML.Amp* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern CML.Error* fgk(FirmwareUpdater* p0, ushort p1, int p2, long p3, float p4);
+	internal static extern CML.Error* FirmwareSendCommand(FirmwareUpdater* p0, ushort p1, int p2, long p3, float p4);
 }

@@ -97,12 +97,12 @@ internal unsafe partial class Module1
 {
 	internal static bool eur;
 	internal static bool eut;
-	internal static int euu;
-	internal static bool euw;
+	internal static int startedDomainCount;
+	internal static bool startedNativeRuntime;
 	internal static bool euz;
-	internal static delegate*<void>* ewv;
-	internal static ulong eww;
-	internal static delegate*<void>* ewz;
+	internal static delegate*<void>* __onexitbegin_m;
+	internal static ulong __exit_list_size_m;
+	internal static delegate*<void>* __onexitend_m;
 	internal static uint tlsIndex = uint.MaxValue;
 	internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
 	internal static __scrt_native_startup_state __scrt_current_native_startup_state;
