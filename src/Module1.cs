@@ -16,10 +16,10 @@ internal unsafe partial class Module1
 	internal static int uninitialized;
 
 	[FixedAddressValueType]
-	internal static h.Progress initializedVtables;
+	internal static CrtImplementationDetails.Progress initializedVtables;
 
 	[FixedAddressValueType]
-	internal static h.Progress initializedNative;
+	internal static CrtImplementationDetails.Progress initializedNative;
 
 	[FixedAddressValueType]
 	internal static int domainInitialized;
@@ -28,10 +28,10 @@ internal unsafe partial class Module1
 	internal static bool entered;
 
 	[FixedAddressValueType]
-	internal static h.Progress initializedPerProcess;
+	internal static CrtImplementationDetails.Progress initializedPerProcess;
 
 	[FixedAddressValueType]
-	internal static h.Progress initializedPerAppDomain;
+	internal static CrtImplementationDetails.Progress initializedPerAppDomain;
 
 	[FixedAddressValueType]
 	internal static delegate*<void>* __onexitend_app_domain;
@@ -2184,152 +2184,152 @@ internal unsafe partial class Module1
 		return 0;
 	}
 
-	internal unsafe static std.kg* DoubleQueueCopy(std.kg* a, std.kg* other)
+	internal unsafe static std.DoubleQueue* DoubleQueueCopy(std.DoubleQueue* a, std.DoubleQueue* other)
 	{
-		DoubleDequeCopy((std.kj*)a, (std.kj*)other);
+		DoubleDequeCopy((std.DoubleDeque*)a, (std.DoubleDeque*)other);
 		return a;
 	}
 
-	internal unsafe static std.kf* IntQueueCopy(std.kf* a, std.kf* other)
+	internal unsafe static std.IntQueue* IntQueueCopy(std.IntQueue* a, std.IntQueue* other)
 	{
-		IntDequeCopy((std.kh*)a, (std.kh*)other);
+		IntDequeCopy((std.IntDeque*)a, (std.IntDeque*)other);
 		return a;
 	}
 
-	internal unsafe static void IntQueuePop(std.kf* a)
+	internal unsafe static void IntQueuePop(std.IntQueue* a)
 	{
-		IntDequePopFront((std.kh*)a);
+		IntDequePopFront((std.IntDeque*)a);
 	}
 
-	internal unsafe static void IntQueuePush(std.kf* a, int* _Val)
+	internal unsafe static void IntQueuePush(std.IntQueue* a, int* _Val)
 	{
-		IntDequePushBack((std.kh*)a, _Val);
+		IntDequePushBack((std.IntDeque*)a, _Val);
 	}
 
-	internal unsafe static int* IntQueueFront(std.kf* a)
+	internal unsafe static int* IntQueueFront(std.IntQueue* a)
 	{
-		return IntDequeFront((std.kh*)a);
+		return IntDequeFront((std.IntDeque*)a);
 	}
 
-	internal unsafe static std.kg* QueueVectorAt(std.ki* a, ulong _Pos)
+	internal unsafe static std.DoubleQueue* QueueVectorAt(std.QueueVector* a, ulong _Pos)
 	{
 		// Elements are 40 bytes apart from the buffer start held in the first field. For example,
 		// position 2 is at byte offset 80. The position is not bounds-checked.
-		return (std.kg*)(*(byte**)a + _Pos * 40uL);
+		return (std.DoubleQueue*)(*(byte**)a + _Pos * 40uL);
 	}
 
-	internal unsafe static void QueueVectorPushBack(std.ki* a, std.kg* _Val)
+	internal unsafe static void QueueVectorPushBack(std.QueueVector* a, std.DoubleQueue* _Val)
 	{
 		DoubleQueueVectorPushBack(a, _Val);
 	}
 
-	internal unsafe static void QueueVectorClear(std.ki* a)
+	internal unsafe static void QueueVectorClear(std.QueueVector* a)
 	{
 		DoubleQueueVectorClear(a);
 	}
 
-	internal unsafe static void DoubleQueuePop(std.kg* a)
+	internal unsafe static void DoubleQueuePop(std.DoubleQueue* a)
 	{
-		DoubleDequePopFront((std.kj*)a);
+		DoubleDequePopFront((std.DoubleDeque*)a);
 	}
 
-	internal unsafe static void DoubleQueuePush(std.kg* a, double* _Val)
+	internal unsafe static void DoubleQueuePush(std.DoubleQueue* a, double* _Val)
 	{
-		DoubleDequePushBack((std.kj*)a, _Val);
+		DoubleDequePushBack((std.DoubleDeque*)a, _Val);
 	}
 
-	internal unsafe static double* DoubleQueueFront(std.kg* a)
+	internal unsafe static double* DoubleQueueFront(std.DoubleQueue* a)
 	{
-		return DoubleDequeFront((std.kj*)a);
+		return DoubleDequeFront((std.DoubleDeque*)a);
 	}
 
-	internal unsafe static std.km* DoubleDequeGetAllocator(std.kl* a)
+	internal unsafe static std.DoubleAllocator* DoubleDequeGetAllocator(std.DoubleDequeBase* a)
 	{
-		return (std.km*)a;
+		return (std.DoubleAllocator*)a;
 	}
 
-	internal unsafe static void DoubleDequeAllocProxy(std.kl* a, std.km* _Al)
+	internal unsafe static void DoubleDequeAllocProxy(std.DoubleDequeBase* a, std.DoubleAllocator* _Al)
 	{
 	}
 
-	internal unsafe static void DoubleDequeReleaseProxy(std.kl* a)
+	internal unsafe static void DoubleDequeReleaseProxy(std.DoubleDequeBase* a)
 	{
 		DoubleDequeFreeProxy(a);
 	}
 
-	internal unsafe static std.ko* IntDequeGetAllocator(std.kn* a)
+	internal unsafe static std.IntAllocator* IntDequeGetAllocator(std.IntDequeBase* a)
 	{
-		return (std.ko*)a;
+		return (std.IntAllocator*)a;
 	}
 
-	internal unsafe static void IntDequeAllocProxy(std.kn* a, std.ko* _Al)
+	internal unsafe static void IntDequeAllocProxy(std.IntDequeBase* a, std.IntAllocator* _Al)
 	{
 	}
 
-	internal unsafe static void IntDequeReleaseProxy(std.kn* a)
+	internal unsafe static void IntDequeReleaseProxy(std.IntDequeBase* a)
 	{
 		IntDequeFreeProxy(a);
 	}
 
-	internal unsafe static std.kg** QueueVectorFirstPtr(std.kp* a)
+	internal unsafe static std.DoubleQueue** QueueVectorFirstPtr(std.QueueVectorBase* a)
 	{
-		return (std.kg**)a;
+		return (std.DoubleQueue**)a;
 	}
 
-	internal unsafe static std.kg** QueueVectorMyFirst(std.kp* a)
+	internal unsafe static std.DoubleQueue** QueueVectorMyFirst(std.QueueVectorBase* a)
 	{
-		return (std.kg**)a;
+		return (std.DoubleQueue**)a;
 	}
 
-	internal unsafe static std.kq* QueueVectorGetAllocator(std.kp* a)
+	internal unsafe static std.QueueAllocator* QueueVectorGetAllocator(std.QueueVectorBase* a)
 	{
-		return (std.kq*)a;
+		return (std.QueueAllocator*)a;
 	}
 
-	internal unsafe static void QueueVectorOrphanAll(std.kp* a)
-	{
-	}
-
-	internal unsafe static void QueueVectorOrphanRange(std.ki* a, std.kg* first, std.kg* last)
+	internal unsafe static void QueueVectorOrphanAll(std.QueueVectorBase* a)
 	{
 	}
 
-	internal unsafe static void QueueVectorDestroyRange(std.ki* a, std.kg* _First, std.kg* _Last)
-	{
-		DestroyDoubleQueueRange(_First, _Last, (std.kq*)a);
-	}
-
-	internal unsafe static void IntDequeIteratorDestroy(std.kt* a)
+	internal unsafe static void QueueVectorOrphanRange(std.QueueVector* a, std.DoubleQueue* first, std.DoubleQueue* last)
 	{
 	}
 
-	internal unsafe static void DoubleDequeIteratorDestroy(std.ku* a)
+	internal unsafe static void QueueVectorDestroyRange(std.QueueVector* a, std.DoubleQueue* _First, std.DoubleQueue* _Last)
+	{
+		DestroyDoubleQueueRange(_First, _Last, (std.QueueAllocator*)a);
+	}
+
+	internal unsafe static void IntDequeIteratorDestroy(std.IntDequeIterator* a)
 	{
 	}
 
-	internal unsafe static void IntDequeConstIteratorDestroy(std.kv* a)
+	internal unsafe static void DoubleDequeIteratorDestroy(std.DoubleDequeIterator* a)
 	{
 	}
 
-	internal unsafe static void DoubleDequeConstIteratorDestroy(std.kw* a)
+	internal unsafe static void IntDequeConstIteratorDestroy(std.IntDequeConstIterator* a)
 	{
 	}
 
-	internal unsafe static std.km* DoubleDequeValGetAllocator(std.kx* a)
-	{
-		return (std.km*)a;
-	}
-
-	internal unsafe static double* DoubleDequeIteratorDeref(std.ku* a)
-	{
-		return DoubleDequeConstIteratorDeref((std.kw*)a);
-	}
-
-	internal unsafe static void DoubleDequeOrphanAll(std.kl* a)
+	internal unsafe static void DoubleDequeConstIteratorDestroy(std.DoubleDequeConstIterator* a)
 	{
 	}
 
-	internal unsafe static void DoubleDequeFreeProxy(std.kl* a)
+	internal unsafe static std.DoubleAllocator* DoubleDequeValGetAllocator(std.DoubleDequeValPair* a)
+	{
+		return (std.DoubleAllocator*)a;
+	}
+
+	internal unsafe static double* DoubleDequeIteratorDeref(std.DoubleDequeIterator* a)
+	{
+		return DoubleDequeConstIteratorDeref((std.DoubleDequeConstIterator*)a);
+	}
+
+	internal unsafe static void DoubleDequeOrphanAll(std.DoubleDequeBase* a)
+	{
+	}
+
+	internal unsafe static void DoubleDequeFreeProxy(std.DoubleDequeBase* a)
 	{
 		// The 16 bytes must match the proxy size used by ProxyAllocate. The slot is set to null so
 		// a second call passes null to delete instead of the old pointer.
@@ -2338,28 +2338,28 @@ internal unsafe partial class Module1
 		*(void**)a = null;
 	}
 
-	internal unsafe static std.ko* IntDequeValGetAllocator(std.kz* a)
+	internal unsafe static std.IntAllocator* IntDequeValGetAllocator(std.IntDequeValPair* a)
 	{
-		return (std.ko*)a;
+		return (std.IntAllocator*)a;
 	}
 
-	internal unsafe static int* IntDequeIteratorDeref(std.kt* a)
+	internal unsafe static int* IntDequeIteratorDeref(std.IntDequeIterator* a)
 	{
-		return IntDequeConstIteratorDeref((std.kv*)a);
+		return IntDequeConstIteratorDeref((std.IntDequeConstIterator*)a);
 	}
 
-	internal unsafe static void IntDequeOrphanAll(std.kn* a)
+	internal unsafe static void IntDequeOrphanAll(std.IntDequeBase* a)
 	{
 	}
 
-	internal unsafe static void IntDequeFreeProxy(std.kn* a)
+	internal unsafe static void IntDequeFreeProxy(std.IntDequeBase* a)
 	{
 		ulong nBytes = 16uL;
 		delete(*(void**)a, nBytes);
 		*(void**)a = null;
 	}
 
-	internal unsafe static int* IntAllocate(std.ko* a, ulong _Count)
+	internal unsafe static int* IntAllocate(std.IntAllocator* a, ulong _Count)
 	{
 		// The count is checked before the multiply so the byte size cannot wrap. Above 2^62-1
 		// elements the size becomes ulong.MaxValue, which no allocation can satisfy. Requests
@@ -2377,22 +2377,22 @@ internal unsafe partial class Module1
 		return (int*)AllocateLarge(num);
 	}
 
-	internal unsafe static std.kq* QueueVectorValGetAllocator(std.lb* a)
+	internal unsafe static std.QueueAllocator* QueueVectorValGetAllocator(std.QueueVectorValPair* a)
 	{
-		return (std.kq*)a;
+		return (std.QueueAllocator*)a;
 	}
 
-	internal unsafe static std.lc* QueueVectorGetData(std.kp* a)
+	internal unsafe static std.QueueVectorData* QueueVectorGetData(std.QueueVectorBase* a)
 	{
-		return (std.lc*)a;
+		return (std.QueueVectorData*)a;
 	}
 
-	internal unsafe static std.lc* QueueVectorGetDataConst(std.kp* a)
+	internal unsafe static std.QueueVectorData* QueueVectorGetDataConst(std.QueueVectorBase* a)
 	{
-		return (std.lc*)a;
+		return (std.QueueVectorData*)a;
 	}
 
-	internal unsafe static double* DoubleAllocate(std.km* a, ulong _Count)
+	internal unsafe static double* DoubleAllocate(std.DoubleAllocator* a, ulong _Count)
 	{
 		// This follows the same scheme as IntAllocate with 8-byte elements, so the overflow limit
 		// is 2^61-1 elements.
@@ -2408,7 +2408,7 @@ internal unsafe partial class Module1
 		return (double*)AllocateLarge(num);
 	}
 
-	internal unsafe static double** DoublePtrAllocate(std.ky* a, ulong _Count)
+	internal unsafe static double** DoublePtrAllocate(std.DoublePtrAllocator* a, ulong _Count)
 	{
 		ulong num = _Count * 8uL;
 		if (2305843009213693951uL < _Count)
@@ -2422,22 +2422,22 @@ internal unsafe partial class Module1
 		return (double**)AllocateLarge(num);
 	}
 
-	internal unsafe static std.le* DoubleDequeGetData(std.kl* a)
+	internal unsafe static std.DoubleDequeData* DoubleDequeGetData(std.DoubleDequeBase* a)
 	{
-		return (std.le*)a;
+		return (std.DoubleDequeData*)a;
 	}
 
-	internal unsafe static std.le* DoubleDequeGetDataConst(std.kl* a)
+	internal unsafe static std.DoubleDequeData* DoubleDequeGetDataConst(std.DoubleDequeBase* a)
 	{
-		return (std.le*)a;
+		return (std.DoubleDequeData*)a;
 	}
 
-	internal unsafe static std._Container_proxy** DoubleDequeProxyPtr(std.kl* a)
+	internal unsafe static std._Container_proxy** DoubleDequeProxyPtr(std.DoubleDequeBase* a)
 	{
 		return (std._Container_proxy**)a;
 	}
 
-	internal unsafe static int** IntPtrAllocate(std.la* a, ulong _Count)
+	internal unsafe static int** IntPtrAllocate(std.IntPtrAllocator* a, ulong _Count)
 	{
 		ulong num = _Count * 8uL;
 		if (2305843009213693951uL < _Count)
@@ -2451,42 +2451,42 @@ internal unsafe partial class Module1
 		return (int**)AllocateLarge(num);
 	}
 
-	internal unsafe static std.lf* IntDequeGetData(std.kn* a)
+	internal unsafe static std.IntDequeData* IntDequeGetData(std.IntDequeBase* a)
 	{
-		return (std.lf*)a;
+		return (std.IntDequeData*)a;
 	}
 
-	internal unsafe static std.lf* IntDequeGetDataConst(std.kn* a)
+	internal unsafe static std.IntDequeData* IntDequeGetDataConst(std.IntDequeBase* a)
 	{
-		return (std.lf*)a;
+		return (std.IntDequeData*)a;
 	}
 
-	internal unsafe static std._Container_proxy** IntDequeProxyPtr(std.kn* a)
+	internal unsafe static std._Container_proxy** IntDequeProxyPtr(std.IntDequeBase* a)
 	{
 		return (std._Container_proxy**)a;
 	}
 
-	internal unsafe static ulong IntDequeMaxSize(std.kh* a)
+	internal unsafe static ulong IntDequeMaxSize(std.IntDeque* a)
 	{
 		return 4611686018427387903uL;
 	}
 
-	internal unsafe static std.lc* QueueVectorValGetData(std.lb* a)
+	internal unsafe static std.QueueVectorData* QueueVectorValGetData(std.QueueVectorValPair* a)
 	{
-		return (std.lc*)a;
+		return (std.QueueVectorData*)a;
 	}
 
-	internal unsafe static std.lc* QueueVectorValGetDataConst(std.lb* a)
+	internal unsafe static std.QueueVectorData* QueueVectorValGetDataConst(std.QueueVectorValPair* a)
 	{
-		return (std.lc*)a;
+		return (std.QueueVectorData*)a;
 	}
 
-	internal unsafe static ulong DoubleDequeMaxSize(std.kj* a)
+	internal unsafe static ulong DoubleDequeMaxSize(std.DoubleDeque* a)
 	{
 		return 2305843009213693951uL;
 	}
 
-	internal unsafe static std._Container_proxy* ProxyAllocate(std.lg* a, ulong _Count)
+	internal unsafe static std._Container_proxy* ProxyAllocate(std.ProxyAllocator* a, ulong _Count)
 	{
 		// Proxies are 16 bytes, so any count above 2^60-1 would overflow and is saturated instead.
 		ulong num = _Count * 16uL;
@@ -2501,65 +2501,52 @@ internal unsafe partial class Module1
 		return (std._Container_proxy*)AllocateLarge(num);
 	}
 
-	internal unsafe static std.le* DoubleDequeValGetData(std.kx* a)
+	internal unsafe static std.DoubleDequeData* DoubleDequeValGetData(std.DoubleDequeValPair* a)
 	{
-		return (std.le*)a;
+		return (std.DoubleDequeData*)a;
 	}
 
-	internal unsafe static std.le* DoubleDequeValGetDataConst(std.kx* a)
+	internal unsafe static std.DoubleDequeData* DoubleDequeValGetDataConst(std.DoubleDequeValPair* a)
 	{
-		return (std.le*)a;
+		return (std.DoubleDequeData*)a;
 	}
 
-	internal unsafe static ulong DoubleAllocatorMaxSize(std.km* allocator)
+	internal unsafe static ulong DoubleAllocatorMaxSize(std.DoubleAllocator* allocator)
 	{
 		return 2305843009213693951uL;
 	}
 
-	internal unsafe static std.km* DoubleDequeGetAllocatorConst(std.kl* a)
+	internal unsafe static std.DoubleAllocator* DoubleDequeGetAllocatorConst(std.DoubleDequeBase* a)
 	{
-		return (std.km*)a;
+		return (std.DoubleAllocator*)a;
 	}
 
-	internal unsafe static std.lf* IntDequeValGetData(std.kz* a)
+	internal unsafe static std.IntDequeData* IntDequeValGetData(std.IntDequeValPair* a)
 	{
-		return (std.lf*)a;
+		return (std.IntDequeData*)a;
 	}
 
-	internal unsafe static std.lf* IntDequeValGetDataConst(std.kz* a)
+	internal unsafe static std.IntDequeData* IntDequeValGetDataConst(std.IntDequeValPair* a)
 	{
-		return (std.lf*)a;
+		return (std.IntDequeData*)a;
 	}
 
-	internal unsafe static ulong IntAllocatorMaxSize(std.ko* allocator)
+	internal unsafe static ulong IntAllocatorMaxSize(std.IntAllocator* allocator)
 	{
 		return 4611686018427387903uL;
 	}
 
-	internal unsafe static std.ko* IntDequeGetAllocatorConst(std.kn* a)
+	internal unsafe static std.IntAllocator* IntDequeGetAllocatorConst(std.IntDequeBase* a)
 	{
-		return (std.ko*)a;
+		return (std.IntAllocator*)a;
 	}
 
-	internal unsafe static std.km* DoubleDequeValGetAllocatorConst(std.kx* a)
+	internal unsafe static std.DoubleAllocator* DoubleDequeValGetAllocatorConst(std.DoubleDequeValPair* a)
 	{
-		return (std.km*)a;
+		return (std.DoubleAllocator*)a;
 	}
 
-	internal unsafe static void DoubleDequeConstIteratorAdopt(std.kw* a, std.le* _Pdeque)
-	{
-		if (_Pdeque != null)
-		{
-			*(long*)a = *(long*)_Pdeque;
-		}
-	}
-
-	internal unsafe static std.ko* IntDequeValGetAllocatorConst(std.kz* a)
-	{
-		return (std.ko*)a;
-	}
-
-	internal unsafe static void IntDequeConstIteratorAdopt(std.kv* a, std.lf* _Pdeque)
+	internal unsafe static void DoubleDequeConstIteratorAdopt(std.DoubleDequeConstIterator* a, std.DoubleDequeData* _Pdeque)
 	{
 		if (_Pdeque != null)
 		{
@@ -2567,67 +2554,80 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal unsafe static std.kh* ForwardIntDeque(std.kh* _Val)
+	internal unsafe static std.IntAllocator* IntDequeValGetAllocatorConst(std.IntDequeValPair* a)
+	{
+		return (std.IntAllocator*)a;
+	}
+
+	internal unsafe static void IntDequeConstIteratorAdopt(std.IntDequeConstIterator* a, std.IntDequeData* _Pdeque)
+	{
+		if (_Pdeque != null)
+		{
+			*(long*)a = *(long*)_Pdeque;
+		}
+	}
+
+	internal unsafe static std.IntDeque* ForwardIntDeque(std.IntDeque* _Val)
 	{
 		return _Val;
 	}
 
-	internal unsafe static std.kh* MoveIntDeque(std.kh* _Arg)
+	internal unsafe static std.IntDeque* MoveIntDeque(std.IntDeque* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static std.kg* ForwardDoubleQueue(std.kg* _Arg)
+	internal unsafe static std.DoubleQueue* ForwardDoubleQueue(std.DoubleQueue* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static std.kg* MoveDoubleQueue(std.kg* _Arg)
+	internal unsafe static std.DoubleQueue* MoveDoubleQueue(std.DoubleQueue* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static std.kg* AddressOfDoubleQueue(std.kg* _Ptr)
+	internal unsafe static std.DoubleQueue* AddressOfDoubleQueue(std.DoubleQueue* _Ptr)
 	{
 		return _Ptr;
 	}
 
-	internal unsafe static void ConstructDoubleQueueByMove(std.kq* allocator, std.kg* _Ptr, std.kg* a)
+	internal unsafe static void ConstructDoubleQueueByMove(std.QueueAllocator* allocator, std.DoubleQueue* _Ptr, std.DoubleQueue* a)
 	{
-		DoubleDequeMove((std.kj*)_Ptr, (std.kj*)a);
+		DoubleDequeMove((std.DoubleDeque*)_Ptr, (std.DoubleDeque*)a);
 	}
 
-	internal unsafe static std.kj* ForwardDoubleDeque(std.kj* _Val)
+	internal unsafe static std.DoubleDeque* ForwardDoubleDeque(std.DoubleDeque* _Val)
 	{
 		return _Val;
 	}
 
-	internal unsafe static std.kj* MoveDoubleDeque(std.kj* _Arg)
+	internal unsafe static std.DoubleDeque* MoveDoubleDeque(std.DoubleDeque* _Arg)
 	{
 		return _Arg;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool DoubleAllocatorNotEqual(std.km* left, std.km* right)
+	internal unsafe static bool DoubleAllocatorNotEqual(std.DoubleAllocator* left, std.DoubleAllocator* right)
 	{
 		return false;
 	}
 
-	internal unsafe static void SwapDoubleAllocator(std.km* _Left, std.km* _Right)
+	internal unsafe static void SwapDoubleAllocator(std.DoubleAllocator* _Left, std.DoubleAllocator* _Right)
 	{
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IntAllocatorNotEqual(std.ko* left, std.ko* right)
+	internal unsafe static bool IntAllocatorNotEqual(std.IntAllocator* left, std.IntAllocator* right)
 	{
 		return false;
 	}
 
-	internal unsafe static void SwapIntAllocator(std.ko* _Left, std.ko* _Right)
+	internal unsafe static void SwapIntAllocator(std.IntAllocator* _Left, std.IntAllocator* _Right)
 	{
 	}
 
-	internal unsafe static std.la* IntPtrAllocatorFromInt(std.la* a, std.ko* other)
+	internal unsafe static std.IntPtrAllocator* IntPtrAllocatorFromInt(std.IntPtrAllocator* a, std.IntAllocator* other)
 	{
 		return a;
 	}
@@ -2637,7 +2637,7 @@ internal unsafe partial class Module1
 		return _Val;
 	}
 
-	internal unsafe static void DestroyIntPtr(std.la* allocator, int** _Ptr)
+	internal unsafe static void DestroyIntPtr(std.IntPtrAllocator* allocator, int** _Ptr)
 	{
 	}
 
@@ -2650,16 +2650,16 @@ internal unsafe partial class Module1
 	/// This copies the value into storage that has not been constructed yet; nothing is destroyed
 	/// first.
 	/// </summary>
-	internal unsafe static void ConstructInt(std.ko* allocator, int* _Ptr, int* a)
+	internal unsafe static void ConstructInt(std.IntAllocator* allocator, int* _Ptr, int* a)
 	{
 		*_Ptr = *a;
 	}
 
-	internal unsafe static void DestroyInt(std.ko* allocator, int* _Ptr)
+	internal unsafe static void DestroyInt(std.IntAllocator* allocator, int* _Ptr)
 	{
 	}
 
-	internal unsafe static std.ky* DoublePtrAllocatorFromDouble(std.ky* a, std.km* other)
+	internal unsafe static std.DoublePtrAllocator* DoublePtrAllocatorFromDouble(std.DoublePtrAllocator* a, std.DoubleAllocator* other)
 	{
 		return a;
 	}
@@ -2669,7 +2669,7 @@ internal unsafe partial class Module1
 		return _Val;
 	}
 
-	internal unsafe static void DestroyDoublePtr(std.ky* allocator, double** _Ptr)
+	internal unsafe static void DestroyDoublePtr(std.DoublePtrAllocator* allocator, double** _Ptr)
 	{
 	}
 
@@ -2678,25 +2678,25 @@ internal unsafe partial class Module1
 		return _Ptr;
 	}
 
-	internal unsafe static void ConstructDouble(std.km* allocator, double* _Ptr, double* a)
+	internal unsafe static void ConstructDouble(std.DoubleAllocator* allocator, double* _Ptr, double* a)
 	{
 		*_Ptr = *a;
 	}
 
-	internal unsafe static void DestroyDouble(std.km* allocator, double* _Ptr)
+	internal unsafe static void DestroyDouble(std.DoubleAllocator* allocator, double* _Ptr)
 	{
 	}
 
-	internal unsafe static std.lg* ProxyAllocatorFromDouble(std.lg* a, std.km* other)
+	internal unsafe static std.ProxyAllocator* ProxyAllocatorFromDouble(std.ProxyAllocator* a, std.DoubleAllocator* other)
 	{
 		return a;
 	}
 
-	internal unsafe static void DestroyProxy(std.lg* allocator, std._Container_proxy* _Ptr)
+	internal unsafe static void DestroyProxy(std.ProxyAllocator* allocator, std._Container_proxy* _Ptr)
 	{
 	}
 
-	internal unsafe static void DeallocateProxy(std.lg* _Al, std._Container_proxy* _Ptr)
+	internal unsafe static void DeallocateProxy(std.ProxyAllocator* _Al, std._Container_proxy* _Ptr)
 	{
 		// The 16-byte size must match the proxy size used by ProxyAllocate.
 		ulong nBytes = 16uL;
@@ -2708,17 +2708,17 @@ internal unsafe partial class Module1
 		return _Ptr;
 	}
 
-	internal unsafe static std.le* ForwardDoubleDequeData(std.le* _Val)
+	internal unsafe static std.DoubleDequeData* ForwardDoubleDequeData(std.DoubleDequeData* _Val)
 	{
 		return _Val;
 	}
 
-	internal unsafe static std.lg* ProxyAllocatorFromInt(std.lg* a, std.ko* other)
+	internal unsafe static std.ProxyAllocator* ProxyAllocatorFromInt(std.ProxyAllocator* a, std.IntAllocator* other)
 	{
 		return a;
 	}
 
-	internal unsafe static std.lf* ForwardIntDequeData(std.lf* _Val)
+	internal unsafe static std.IntDequeData* ForwardIntDequeData(std.IntDequeData* _Val)
 	{
 		return _Val;
 	}
@@ -2729,7 +2729,7 @@ internal unsafe partial class Module1
 		return *(long*)_Last - *(long*)_First >> 3;
 	}
 
-	internal unsafe static void DestroyIntPtrRange(int** _First, int** _Last, std.la* _Al)
+	internal unsafe static void DestroyIntPtrRange(int** _First, int** _Last, std.IntPtrAllocator* _Al)
 	{
 	}
 
@@ -2761,7 +2761,7 @@ internal unsafe partial class Module1
 		return *(long*)_Last - *(long*)_First >> 3;
 	}
 
-	internal unsafe static void DestroyDoublePtrRange(double** _First, double** _Last, std.ky* _Al)
+	internal unsafe static void DestroyDoublePtrRange(double** _First, double** _Last, std.DoublePtrAllocator* _Al)
 	{
 	}
 
@@ -2795,33 +2795,33 @@ internal unsafe partial class Module1
 		return result;
 	}
 
-	internal unsafe static std.kg* DoubleQueueMoveAssign(std.kg* a, std.kg* other)
+	internal unsafe static std.DoubleQueue* DoubleQueueMoveAssign(std.DoubleQueue* a, std.DoubleQueue* other)
 	{
-		DoubleDequeMove((std.kj*)a, (std.kj*)other);
+		DoubleDequeMove((std.DoubleDeque*)a, (std.DoubleDeque*)other);
 		return a;
 	}
 
-	internal unsafe static std.ko* IntAllocatorSelect(std.ko* a)
+	internal unsafe static std.IntAllocator* IntAllocatorSelect(std.IntAllocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static void QueueVectorUninitMove(std.ki* a, std.kg* _First, std.kg* _Last, std.kg* _Dest)
+	internal unsafe static void QueueVectorUninitMove(std.QueueVector* a, std.DoubleQueue* _First, std.DoubleQueue* _Last, std.DoubleQueue* _Dest)
 	{
-		UninitMoveDoubleQueues(_First, _Last, _Dest, (std.kq*)a);
+		UninitMoveDoubleQueues(_First, _Last, _Dest, (std.QueueAllocator*)a);
 	}
 
-	internal unsafe static std.kg* QueueVectorUninitCopy(std.ki* a, std.kg* _First, std.kg* _Last, std.kg* _Dest)
+	internal unsafe static std.DoubleQueue* QueueVectorUninitCopy(std.QueueVector* a, std.DoubleQueue* _First, std.DoubleQueue* _Last, std.DoubleQueue* _Dest)
 	{
-		return UninitCopyDoubleQueues(_First, _Last, _Dest, (std.kq*)a);
+		return UninitCopyDoubleQueues(_First, _Last, _Dest, (std.QueueAllocator*)a);
 	}
 
-	internal unsafe static ulong QueueVectorMaxSize(std.ki* a)
+	internal unsafe static ulong QueueVectorMaxSize(std.QueueVector* a)
 	{
 		return 461168601842738790uL;
 	}
 
-	internal unsafe static std.kg* QueueAllocate(std.kq* a, ulong _Count)
+	internal unsafe static std.DoubleQueue* QueueAllocate(std.QueueAllocator* a, ulong _Count)
 	{
 		// Queue elements are 40 bytes, so the limit is ulong.MaxValue / 40. For example, a count
 		// of 100 gives 4000 bytes, which still goes through plain new.
@@ -2832,46 +2832,46 @@ internal unsafe partial class Module1
 		}
 		else if (num < 4096uL)
 		{
-			return (std.kg*)((num != 0uL) ? @new(num) : null);
+			return (std.DoubleQueue*)((num != 0uL) ? @new(num) : null);
 		}
-		return (std.kg*)AllocateLarge(num);
+		return (std.DoubleQueue*)AllocateLarge(num);
 	}
 
-	internal unsafe static std.kq* QueueAllocatorSelect(std.kq* a)
+	internal unsafe static std.QueueAllocator* QueueAllocatorSelect(std.QueueAllocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static std.km* DoubleAllocatorSelect(std.km* a)
+	internal unsafe static std.DoubleAllocator* DoubleAllocatorSelect(std.DoubleAllocator* a)
 	{
 		return a;
 	}
 
-	internal unsafe static ulong QueueAllocatorMaxSize(std.kq* allocator)
+	internal unsafe static ulong QueueAllocatorMaxSize(std.QueueAllocator* allocator)
 	{
 		return 461168601842738790uL;
 	}
 
-	internal unsafe static std.kq* QueueVectorGetAllocatorConst(std.kp* a)
+	internal unsafe static std.QueueAllocator* QueueVectorGetAllocatorConst(std.QueueVectorBase* a)
 	{
-		return (std.kq*)a;
+		return (std.QueueAllocator*)a;
 	}
 
-	internal unsafe static void QueueVectorUninitMoveTagged(std.ki* a, std.kg* _First, std.kg* _Last, std.kg* _Dest, std.jl tag)
+	internal unsafe static void QueueVectorUninitMoveTagged(std.QueueVector* a, std.DoubleQueue* _First, std.DoubleQueue* _Last, std.DoubleQueue* _Dest, std.jl tag)
 	{
-		UninitMoveDoubleQueues(_First, _Last, _Dest, (std.kq*)a);
+		UninitMoveDoubleQueues(_First, _Last, _Dest, (std.QueueAllocator*)a);
 	}
 
-	internal unsafe static std.kq* QueueVectorValGetAllocatorConst(std.lb* a)
+	internal unsafe static std.QueueAllocator* QueueVectorValGetAllocatorConst(std.QueueVectorValPair* a)
 	{
-		return (std.kq*)a;
+		return (std.QueueAllocator*)a;
 	}
 
-	internal unsafe static void SwapDoubleAllocator(std.km* _Left, std.km* _Right, std.jk tag)
+	internal unsafe static void SwapDoubleAllocator(std.DoubleAllocator* _Left, std.DoubleAllocator* _Right, std.jk tag)
 	{
 	}
 
-	internal unsafe static void SwapIntAllocator(std.ko* _Left, std.ko* _Right, std.jk tag)
+	internal unsafe static void SwapIntAllocator(std.IntAllocator* _Left, std.IntAllocator* _Right, std.jk tag)
 	{
 	}
 
@@ -2915,7 +2915,7 @@ internal unsafe partial class Module1
 		*_It = _UIt;
 	}
 
-	internal unsafe static void DestroyIntPtrRangeTagged(int** first, int** last, std.la* allocator, std.jk tag)
+	internal unsafe static void DestroyIntPtrRangeTagged(int** first, int** last, std.IntPtrAllocator* allocator, std.jk tag)
 	{
 	}
 
@@ -2944,11 +2944,11 @@ internal unsafe partial class Module1
 		*_It = _UIt;
 	}
 
-	internal unsafe static void DestroyDoublePtrRangeTagged(double** first, double** last, std.ky* allocator, std.jk tag)
+	internal unsafe static void DestroyDoublePtrRangeTagged(double** first, double** last, std.DoublePtrAllocator* allocator, std.jk tag)
 	{
 	}
 
-	internal unsafe static long QueuePtrDistance(std.kg** _First, std.kg** _Last)
+	internal unsafe static long QueuePtrDistance(std.DoubleQueue** _First, std.DoubleQueue** _Last)
 	{
 		// The byte difference is divided by the 40-byte element size. Both pointers must be in the
 		// same buffer.
@@ -2985,7 +2985,7 @@ internal unsafe partial class Module1
 		return result;
 	}
 
-	internal unsafe static std.km* ForwardDoubleAllocator(std.km* _Arg)
+	internal unsafe static std.DoubleAllocator* ForwardDoubleAllocator(std.DoubleAllocator* _Arg)
 	{
 		return _Arg;
 	}
@@ -2995,68 +2995,68 @@ internal unsafe partial class Module1
 		return a;
 	}
 
-	internal unsafe static std.ko* ForwardIntAllocator(std.ko* _Arg)
+	internal unsafe static std.IntAllocator* ForwardIntAllocator(std.IntAllocator* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static std.kg* UnfancyQueuePtr(std.kg* _Ptr)
+	internal unsafe static std.DoubleQueue* UnfancyQueuePtr(std.DoubleQueue* _Ptr)
 	{
 		return _Ptr;
 	}
 
-	internal unsafe static long QueuePtrDistanceTagged(std.kg** _First, std.kg** _Last, std.random_access_iterator_tag tag)
+	internal unsafe static long QueuePtrDistanceTagged(std.DoubleQueue** _First, std.DoubleQueue** _Last, std.random_access_iterator_tag tag)
 	{
 		return (*(long*)_Last - *(long*)_First) / 40L;
 	}
 
-	internal unsafe static std.kg* UnwrapQueuePtrN(std.kg* _Src, long count)
+	internal unsafe static std.DoubleQueue* UnwrapQueuePtrN(std.DoubleQueue* _Src, long count)
 	{
 		return _Src;
 	}
 
-	internal unsafe static void SeekQueuePtr(std.kg** _It, std.kg* _UIt)
+	internal unsafe static void SeekQueuePtr(std.DoubleQueue** _It, std.DoubleQueue* _UIt)
 	{
 		*_It = _UIt;
 	}
 
-	internal unsafe static std.km* MoveDoubleAllocator(std.km* _Arg)
+	internal unsafe static std.DoubleAllocator* MoveDoubleAllocator(std.DoubleAllocator* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static std.kg* MoveDoubleQueueConst(std.kg* _Arg)
+	internal unsafe static std.DoubleQueue* MoveDoubleQueueConst(std.DoubleQueue* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static void ConstructDoubleQueueCopy(std.kq* allocator, std.kg* _Ptr, std.kg* a)
+	internal unsafe static void ConstructDoubleQueueCopy(std.QueueAllocator* allocator, std.DoubleQueue* _Ptr, std.DoubleQueue* a)
 	{
-		hqp((std.kj*)_Ptr, (std.kj*)a);
+		hqp((std.DoubleDeque*)_Ptr, (std.DoubleDeque*)a);
 	}
 
 	[SpecialName]
-	internal unsafe static std.kg* DoubleQueueCopyAssign(std.kg* a, std.kg* other)
+	internal unsafe static std.DoubleQueue* DoubleQueueCopyAssign(std.DoubleQueue* a, std.DoubleQueue* other)
 	{
-		hqp((std.kj*)a, (std.kj*)other);
+		hqp((std.DoubleDeque*)a, (std.DoubleDeque*)other);
 		return a;
 	}
 
-	internal unsafe static std.km* DoubleAllocatorCopy(std.km* a, std.km* _Al)
+	internal unsafe static std.DoubleAllocator* DoubleAllocatorCopy(std.DoubleAllocator* a, std.DoubleAllocator* _Al)
 	{
 		return a;
 	}
 
-	internal unsafe static std.le* MoveDoubleDequeData(std.le* _Val)
+	internal unsafe static std.DoubleDequeData* MoveDoubleDequeData(std.DoubleDequeData* _Val)
 	{
 		return _Val;
 	}
 
-	internal unsafe static void DoubleDequeConstIteratorCompat(std.kw* a, std.kw* _Right)
+	internal unsafe static void DoubleDequeConstIteratorCompat(std.DoubleDequeConstIterator* a, std.DoubleDequeConstIterator* _Right)
 	{
 	}
 
-	internal unsafe static int CopyNameString(g.jf* _Destination, sbyte* _Source)
+	internal unsafe static int CopyNameString(CppImplementationDetails.CharArray41* _Destination, sbyte* _Source)
 	{
 		// The destination holds 41 bytes including the terminator, so the source may have at most
 		// 40 characters.
@@ -3064,7 +3064,7 @@ internal unsafe partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static CMLCOMLib.TPDOObj GetTpdoObject(jd* a)
+	internal unsafe static CMLCOMLib.TPDOObj GetTpdoObject(TpdoObjHandle* a)
 	{
 		// The first 8 bytes of the slot hold a GCHandle value. The cast throws if the target is
 		// not a TPDOObj.
@@ -3075,7 +3075,7 @@ internal unsafe partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static jd* SetTpdoObject(jd* a, CMLCOMLib.TPDOObj t)
+	internal unsafe static TpdoObjHandle* SetTpdoObject(TpdoObjHandle* a, CMLCOMLib.TPDOObj t)
 	{
 		IntPtr value = new IntPtr(*(long*)a);
 		GCHandle gCHandle = (GCHandle)value;
@@ -3085,7 +3085,7 @@ internal unsafe partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeTpdoHandle(jd* a)
+	internal unsafe static void FreeTpdoHandle(TpdoObjHandle* a)
 	{
 		IntPtr value = new IntPtr(*(long*)a);
 		GCHandle gCHandle = (GCHandle)value;
@@ -3097,7 +3097,7 @@ internal unsafe partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static jd* AllocTpdoHandle(jd* a)
+	internal unsafe static TpdoObjHandle* AllocTpdoHandle(TpdoObjHandle* a)
 	{
 		// The handle starts with a null target and is stored in the first 8 bytes of the slot.
 		// SetTpdoObject fills in the target later. A slot must go through this method before any
@@ -3109,7 +3109,7 @@ internal unsafe partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static je* SetPmapObject(je* a, CMLCOMLib.PmapObj t)
+	internal unsafe static PmapObjHandle* SetPmapObject(PmapObjHandle* a, CMLCOMLib.PmapObj t)
 	{
 		IntPtr value = new IntPtr(*(long*)a);
 		GCHandle gCHandle = (GCHandle)value;
@@ -3119,7 +3119,7 @@ internal unsafe partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreePmapHandle(je* a)
+	internal unsafe static void FreePmapHandle(PmapObjHandle* a)
 	{
 		IntPtr value = new IntPtr(*(long*)a);
 		GCHandle gCHandle = (GCHandle)value;
@@ -3129,7 +3129,7 @@ internal unsafe partial class Module1
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal unsafe static je* AllocPmapHandle(je* a)
+	internal unsafe static PmapObjHandle* AllocPmapHandle(PmapObjHandle* a)
 	{
 		IntPtr handle = (IntPtr)GCHandle.Alloc(null);
 		*(void**)a = handle.ToPointer();
@@ -3152,22 +3152,22 @@ internal unsafe partial class Module1
 
 	internal static void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException)
 	{
-		throw new h.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+		throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
 	}
 
 	internal static void ThrowModuleLoadException(string errorMessage)
 	{
-		throw new h.ModuleLoadException(errorMessage);
+		throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
 	}
 
 	internal static void ThrowModuleLoadException(string errorMessage, Exception innerException)
 	{
-		throw new h.ModuleLoadException(errorMessage, innerException);
+		throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
 	}
 
 	internal static void RegisterModuleUninitializer(EventHandler handler)
 	{
-		h.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+		CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -3230,37 +3230,37 @@ internal unsafe partial class Module1
 
 	internal static void ResetPerProcessProgress()
 	{
-		initializedPerProcess = h.Progress.NotStarted;
+		initializedPerProcess = CrtImplementationDetails.Progress.NotStarted;
 	}
 
 	internal static void ResetVtablesProgress()
 	{
-		initializedVtables = h.Progress.NotStarted;
+		initializedVtables = CrtImplementationDetails.Progress.NotStarted;
 	}
 
 	internal static void ResetPerAppDomainProgress()
 	{
-		initializedPerAppDomain = h.Progress.NotStarted;
+		initializedPerAppDomain = CrtImplementationDetails.Progress.NotStarted;
 	}
 
 	internal static void ResetNativeProgress()
 	{
-		initializedNative = h.Progress.NotStarted;
+		initializedNative = CrtImplementationDetails.Progress.NotStarted;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static void InitializeDefaultAppDomain(h.LanguageSupport* a)
+	internal unsafe static void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* a)
 	{
 		// The message is set before DoInitializeDefaultAppDomain runs so that a failure there reports this stage.
-		SetHandleString((lx*)a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		SetHandleString((StringHandle*)a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		DoInitializeDefaultAppDomain();
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void InitializeUninitializer(h.LanguageSupport* a)
+	internal unsafe static void InitializeUninitializer(CrtImplementationDetails.LanguageSupport* a)
 	{
-		SetHandleString((lx*)a, "The C++ module failed to load during registration for the unload events.\n");
+		SetHandleString((StringHandle*)a, "The C++ module failed to load during registration for the unload events.\n");
 		// DomainUnload runs when the domain unloads and does the teardown once.
 		RegisterModuleUninitializer(new EventHandler(DomainUnload));
 	}
@@ -3313,7 +3313,7 @@ internal unsafe partial class Module1
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	internal unsafe static void Cleanup(h.LanguageSupport* a, Exception innerException)
+	internal unsafe static void Cleanup(CrtImplementationDetails.LanguageSupport* a, Exception innerException)
 	{
 		// This repeats the unload sequence for a load that failed part-way. Any exception it
 		// raises is wrapped with the original one, so neither error is lost.
@@ -3337,22 +3337,22 @@ internal unsafe partial class Module1
 	}
 
 	[SecurityCritical]
-	internal unsafe static h.LanguageSupport* LanguageSupportConstruct(h.LanguageSupport* a)
+	internal unsafe static CrtImplementationDetails.LanguageSupport* LanguageSupportConstruct(CrtImplementationDetails.LanguageSupport* a)
 	{
-		AllocStringHandle((lx*)a);
+		AllocStringHandle((StringHandle*)a);
 		return a;
 	}
 
 	[SecurityCritical]
-	internal unsafe static void LanguageSupportDestroy(h.LanguageSupport* a)
+	internal unsafe static void LanguageSupportDestroy(CrtImplementationDetails.LanguageSupport* a)
 	{
-		FreeStringHandle((lx*)a);
+		FreeStringHandle((StringHandle*)a);
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	internal unsafe static void LanguageSupportInitialize(h.LanguageSupport* a)
+	internal unsafe static void LanguageSupportInitialize(CrtImplementationDetails.LanguageSupport* a)
 	{
 		// flag records whether the domain count was raised. Cleanup lowers it again, so calling
 		// Cleanup without the increment would leave the count one too low.
@@ -3362,7 +3362,7 @@ internal unsafe partial class Module1
 		{
 			// The message is set before any work so that a failure at any later step is reported
 			// with the most recent stage's text.
-			SetHandleString((lx*)a, "The C++ module failed to load.\n");
+			SetHandleString((StringHandle*)a, "The C++ module failed to load.\n");
 			// The increment sits in a finally block of a constrained region, so a thread abort
 			// cannot land between raising startedDomainCount and setting flag.
 			RuntimeHelpers.PrepareConstrainedRegions();
@@ -3385,7 +3385,7 @@ internal unsafe partial class Module1
 			{
 				Cleanup(a, innerException);
 			}
-			ThrowModuleLoadException(GetHandleString((lx*)a), innerException);
+			ThrowModuleLoadException(GetHandleString((StringHandle*)a), innerException);
 		}
 		catch
 		{
@@ -3393,12 +3393,12 @@ internal unsafe partial class Module1
 			{
 				Cleanup(a, null);
 			}
-			ThrowModuleLoadException(GetHandleString((lx*)a), null);
+			ThrowModuleLoadException(GetHandleString((StringHandle*)a), null);
 		}
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static string GetHandleString(lx* a)
+	internal unsafe static string GetHandleString(StringHandle* a)
 	{
 		// This reads back the stage message that SetHandleString stored. The handle must have been
 		// made by AllocStringHandle.
@@ -3409,7 +3409,7 @@ internal unsafe partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static lx* SetHandleString(lx* a, string t)
+	internal unsafe static StringHandle* SetHandleString(StringHandle* a, string t)
 	{
 		IntPtr value = new IntPtr(*(long*)a);
 		GCHandle gCHandle = (GCHandle)value;
@@ -3419,7 +3419,7 @@ internal unsafe partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeStringHandle(lx* a)
+	internal unsafe static void FreeStringHandle(StringHandle* a)
 	{
 		IntPtr value = new IntPtr(*(long*)a);
 		GCHandle gCHandle = (GCHandle)value;
@@ -3429,7 +3429,7 @@ internal unsafe partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static lx* AllocStringHandle(lx* a)
+	internal unsafe static StringHandle* AllocStringHandle(StringHandle* a)
 	{
 		IntPtr handle = (IntPtr)GCHandle.Alloc(null);
 		*(void**)a = handle.ToPointer();
@@ -3611,7 +3611,7 @@ internal unsafe partial class Module1
 	[DebuggerStepThrough]
 	internal static ModuleHandle GetThisModuleHandle()
 	{
-		return typeof(h.ThisModule).Module.ModuleHandle;
+		return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
 	}
 
 	[DebuggerStepThrough]

@@ -40,7 +40,7 @@ namespace CMLCOMLib
 	{
 		internal CML.TPDO tpdo;
 
-		internal jd obj;
+		internal TpdoObjHandle obj;
 	}
 
 	/// <summary>The linkage's trajectory; the library makes and frees it.</summary>

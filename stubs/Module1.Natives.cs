@@ -40,7 +40,7 @@ internal unsafe partial class Module1
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void DoubleDequeMove(std.kj* p0, std.kj* p1);
+	internal static extern void DoubleDequeMove(std.DoubleDeque* p0, std.DoubleDeque* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
@@ -48,11 +48,11 @@ internal unsafe partial class Module1
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void UninitMoveDoubleQueues(std.kg* p0, std.kg* p1, std.kg* p2, std.kq* p3);
+	internal static extern void UninitMoveDoubleQueues(std.DoubleQueue* p0, std.DoubleQueue* p1, std.DoubleQueue* p2, std.QueueAllocator* p3);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void hqp(std.kj* p0, std.kj* p1);
+	internal static extern void hqp(std.DoubleDeque* p0, std.DoubleDeque* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
@@ -96,7 +96,7 @@ internal unsafe partial class Module1
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void LanguageSupportInitializeStages(h.LanguageSupport* p0);
+	internal static extern void LanguageSupportInitializeStages(CrtImplementationDetails.LanguageSupport* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
@@ -114,59 +114,59 @@ internal unsafe partial class Module1
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern std.kg* UninitCopyDoubleQueues(std.kg* p0, std.kg* p1, std.kg* p2, std.kq* p3);
+	internal static extern std.DoubleQueue* UninitCopyDoubleQueues(std.DoubleQueue* p0, std.DoubleQueue* p1, std.DoubleQueue* p2, std.QueueAllocator* p3);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void DestroyDoubleQueueRange(std.kg* p0, std.kg* p1, std.kq* p2);
+	internal static extern void DestroyDoubleQueueRange(std.DoubleQueue* p0, std.DoubleQueue* p1, std.QueueAllocator* p2);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern int* IntDequeConstIteratorDeref(std.kv* p0);
+	internal static extern int* IntDequeConstIteratorDeref(std.IntDequeConstIterator* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern double* DoubleDequeConstIteratorDeref(std.kw* p0);
+	internal static extern double* DoubleDequeConstIteratorDeref(std.DoubleDequeConstIterator* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern double* DoubleDequeFront(std.kj* p0);
+	internal static extern double* DoubleDequeFront(std.DoubleDeque* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void DoubleDequePopFront(std.kj* p0);
+	internal static extern void DoubleDequePopFront(std.DoubleDeque* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void DoubleDequePushBack(std.kj* p0, double* p1);
+	internal static extern void DoubleDequePushBack(std.DoubleDeque* p0, double* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void DoubleQueueVectorClear(std.ki* p0);
+	internal static extern void DoubleQueueVectorClear(std.QueueVector* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern int* IntDequeFront(std.kh* p0);
+	internal static extern int* IntDequeFront(std.IntDeque* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void IntDequePopFront(std.kh* p0);
+	internal static extern void IntDequePopFront(std.IntDeque* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void IntDequePushBack(std.kh* p0, int* p1);
+	internal static extern void IntDequePushBack(std.IntDeque* p0, int* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void DoubleDequeCopy(std.kj* p0, std.kj* p1);
+	internal static extern void DoubleDequeCopy(std.DoubleDeque* p0, std.DoubleDeque* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void DoubleQueueVectorPushBack(std.ki* p0, std.kg* p1);
+	internal static extern void DoubleQueueVectorPushBack(std.QueueVector* p0, std.DoubleQueue* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern void IntDequeCopy(std.kh* p0, std.kh* p1);
+	internal static extern void IntDequeCopy(std.IntDeque* p0, std.IntDeque* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]

@@ -8,11 +8,31 @@ using System.Security;
 
 namespace std
 {
-	public struct kf { } public struct kg { } public struct kh { } public struct ki { } public struct kj { }
-	public struct kl { } public struct km { } public struct kn { } public struct ko { } public struct kp { }
-	public struct kq { } public struct kt { } public struct ku { } public struct kv { } public struct kw { }
-	public struct kx { } public struct ky { } public struct kz { } public struct la { } public struct lb { }
-	public struct lc { } public struct le { } public struct lf { } public struct lg { } public struct jk { }
+	public struct IntQueue { }
+	public struct DoubleQueue { }
+	public struct IntDeque { }
+	public struct QueueVector { }
+	public struct DoubleDeque { }
+	public struct DoubleDequeBase { }
+	public struct DoubleAllocator { }
+	public struct IntDequeBase { }
+	public struct IntAllocator { }
+	public struct QueueVectorBase { }
+	public struct QueueAllocator { }
+	public struct IntDequeIterator { }
+	public struct DoubleDequeIterator { }
+	public struct IntDequeConstIterator { }
+	public struct DoubleDequeConstIterator { }
+	public struct DoubleDequeValPair { }
+	public struct DoublePtrAllocator { }
+	public struct IntDequeValPair { }
+	public struct IntPtrAllocator { }
+	public struct QueueVectorValPair { }
+	public struct QueueVectorData { }
+	public struct DoubleDequeData { }
+	public struct IntDequeData { }
+	public struct ProxyAllocator { }
+	public struct jk { }
 	public struct jl { }
 	public struct exception_ptr { }
 	public struct _Container_base0 { }
@@ -24,7 +44,7 @@ namespace std
 	public struct _Unused_parameter { }
 }
 
-namespace h
+namespace CrtImplementationDetails
 {
 	internal enum Progress { NotStarted, Started, Finished }
 
@@ -62,20 +82,20 @@ namespace h
 	}
 }
 
-namespace g
+namespace CppImplementationDetails
 {
-	public struct jf { }
+	public struct CharArray41 { }
 }
 
 /// <summary>An 8-byte slot holding a GCHandle value, as Module1's Alloc/Set/Get/Free helpers use it.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-public struct jd { }
+public struct TpdoObjHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-public struct je { }
+public struct PmapObjHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-public struct lx { }
+public struct StringHandle { }
 
 public struct _iobuf { }
 public struct tm { }
