@@ -206,7 +206,7 @@ namespace CMLCOMLib
             {
 
                 // Starts at 1000000 in a public field that callers may overwrite.
-                this.userBitRate = 1000000;
+                this.userBitRate = (int)CML_BIT_RATES.BITRATE_1000K;
                 this.ampCount = 0;
                 // The LSS handle is built from the network's native handle, so a null canObj
                 // throws here.

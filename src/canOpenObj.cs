@@ -91,7 +91,7 @@ namespace CMLCOMLib
 		public unsafe canOpenObj()
 		{
 			// Defaults are 1000000 bit/s on port CAN0 until BitRate or PortName is set.
-			bitRate = 1000000;
+			bitRate = (int)CML_BIT_RATES.BITRATE_1000K;
 			portName = "CAN0";
 			cmlCan = null;
 		}
